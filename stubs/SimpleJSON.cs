@@ -1,0 +1,5 @@
+// Stand-in for SimpleJSON: EventController imports the namespace and uses nothing from it.
+namespace SimpleJSON
+{
+	public class JSONNode { }
+}

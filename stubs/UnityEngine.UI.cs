@@ -1,0 +1,84 @@
+// Stand-in for Unity's UI (UnityEngine.UI) and UnityEngine.Events: the components hold what the
+// scripts set (text, colour, sprite, values, listeners); nothing is drawn.
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.Events
+{
+	public delegate void UnityAction();
+
+	public class UnityEvent
+	{
+		readonly List<UnityAction> listeners = new List<UnityAction>();
+		public int ListenerCount { get { return listeners.Count; } }
+		public void AddListener(UnityAction call) { listeners.Add(call); }
+		public void RemoveAllListeners() { listeners.Clear(); }
+		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
+	}
+}
+
+namespace UnityEngine.UI
+{
+	public class Graphic : Behaviour
+	{
+		public Color color { get; set; } = Color.white;
+		public RectTransform rectTransform { get { return (RectTransform)transform; } }
+	}
+
+	public class Text : Graphic
+	{
+		public string text { get; set; } = "";
+		public int fontSize { get; set; } = 14;
+	}
+
+	public class Image : Graphic
+	{
+		public Sprite sprite { get; set; }
+	}
+
+	public class Selectable : Behaviour
+	{
+		public bool interactable { get; set; } = true;
+	}
+
+	public class Button : Selectable
+	{
+		public class ButtonClickedEvent : UnityEvent { }
+		public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+	}
+
+	public class InputField : Selectable
+	{
+		public string text { get; set; } = "";
+	}
+
+	public class Scrollbar : Selectable
+	{
+		public float value { get; set; }
+	}
+
+	public class Slider : Selectable
+	{
+		float v;
+		public float minValue { get; set; }
+		public float maxValue { get; set; } = 1f;
+		public bool wholeNumbers { get; set; }
+		public float value
+		{
+			get { return v; }
+			set { v = System.Math.Max(minValue, System.Math.Min(maxValue, wholeNumbers ? (float)System.Math.Round(value) : value)); }
+		}
+	}
+
+	public class Dropdown : Selectable
+	{
+		public class OptionData
+		{
+			public string text { get; set; }
+			public OptionData() { }
+			public OptionData(string text) { this.text = text; }
+		}
+		public List<OptionData> options { get; set; } = new List<OptionData>();
+		public int value { get; set; }
+	}
+}
