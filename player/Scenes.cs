@@ -66,6 +66,7 @@ public static class Scenes
 			Wire("EventController.MainText", "/Canvas/TextWindow/MainText");
 			Add<EventController>("/EventController");
 			Audio("/EventController", 3);
+			Add<InputField>("/Canvas/InputPanel/Window/InputField");
 		};
 
 		Engine.Scenes["Guild_Home"] = () =>
@@ -79,6 +80,91 @@ public static class Scenes
 			Add<Guild_Home_Controller>("/Guild_Home_Controller");
 			Add<MaioController>("/Guild_Home_Controller");
 			Audio("/Guild_Home_Controller", 2);
+		};
+
+		Engine.Scenes["QuestForm"] = () =>
+		{
+			Bar();
+		};
+
+		Engine.Scenes["DayEndForm"] = () =>
+		{
+			Bar();
+		};
+
+		Engine.Scenes["BarForm"] = () =>
+		{
+			Bar();
+		};
+
+		Engine.Scenes["ShopForm"] = () =>
+		{
+			Bar();
+		};
+
+		Engine.Scenes["ShopBuildForm"] = () =>
+		{
+			Bar();
+		};
+
+		Engine.Scenes["ShopGeneralForm"] = () =>
+		{
+			Bar();
+		};
+
+		Engine.Scenes["ShopKajiForm"] = () =>
+		{
+			Bar();
+		};
+
+		Engine.Scenes["ShopPawnForm"] = () =>
+		{
+			Bar();
+		};
+
+		Engine.Scenes["ShopExchangeForm"] = () =>
+		{
+			Bar();
+		};
+
+		Engine.Scenes["ShopRebornForm"] = () =>
+		{
+			Bar();
+		};
+
+		Engine.Scenes["ForestForm"] = () =>
+		{
+			Bar();
+		};
+
+		Engine.Scenes["MineForm"] = () =>
+		{
+			Bar();
+		};
+
+		Engine.Scenes["GuildShopForm"] = () =>
+		{
+			Bar();
+		};
+
+		Engine.Scenes["MemberForm"] = () =>
+		{
+			Bar();
+		};
+
+		Engine.Scenes["LuckyStatueForm"] = () =>
+		{
+			Bar();
+		};
+
+		Engine.Scenes["TrainingForm"] = () =>
+		{
+			Bar();
+		};
+
+		Engine.Scenes["SystemForm"] = () =>
+		{
+			Bar();
 		};
 	}
 }
