@@ -1,10 +1,17 @@
-using System.Collections.Generic;
 using StrongestGuildClass;
 using UnityEngine;
 using Xunit;
 
 public class StartTests
 {
+	/// From the title through the opening story up to its name form.
+	static void ToNameForm(Play p)
+	{
+		p.Start();
+		p.Do("wait 1");
+		for (int i = 0; i < 4; i++) p.Do("tap BtnTextWin", "tap BtnTextWin");
+	}
+
 	[Fact]
 	public void TitleShowsStartOnceReadAndLeadsToTheStoryOnAFirstRun()
 	{
@@ -14,12 +21,10 @@ public class StartTests
 	}
 
 	[Fact]
-	public void OpeningStoryNamesTheMasterAndEndsAtHome()
+	public void OpeningStoryNamesTheMasterEndsAtHomeAndIsNotReplayed()
 	{
 		using Play p = new Play();
-		p.Start();
-		p.Do("wait 1");
-		for (int i = 0; i < 4; i++) p.Do("tap BtnTextWin", "tap BtnTextWin");
+		ToNameForm(p);
 		Assert.Contains("The name is not entered.", p.Do("tap BtnInputName"));
 		p.Do("set /Canvas/InputPanel/Window/InputField ABCDEFGHIJKLM");
 		Assert.Contains("The name is too long.", p.Do("tap BtnInputName"));
@@ -29,5 +34,29 @@ public class StartTests
 		for (int i = 0; i < 40 && !p.Screen.Contains("== Guild_Home"); i++) p.Do("tap BtnTextWin");
 		Assert.Contains("== Guild_Home", p.Screen);
 		Assert.Equal("", p.Load<string>("eventName"));
+
+		Assert.Contains("== Guild_Home", p.Start());
+		Assert.Equal("Taro", JsonUtility.FromJson<MemberData>(p.Load<string>("MemberData0")).name);
+	}
+
+	[Fact]
+	public void JapaneseDeviceGetsTheJapaneseStory()
+	{
+		using Play p = new Play("ja_JP.UTF-8");
+		ToNameForm(p);
+		Assert.Contains("名前を入力してください。", p.Screen);
+		Assert.Contains("名前が入力されていません。", p.Do("tap BtnInputName"));
+	}
+
+	[Fact]
+	public void FirstHomeVisitShowsTheStartingStateAndHelpOnce()
+	{
+		using Play p = new Play();
+		p.Save("eventName", "");
+		string home = p.Start();
+		foreach (string line in new[] { "MoneyText: 0", "FoodText: 300", "ManaText: 100", "WaitText: 1 / 1", "CostText: 0", "- Help -" })
+			Assert.Contains(line, home);
+		Assert.DoesNotContain("[Home]", p.Load<string>("HelpFlg"));
+		Assert.DoesNotContain("- Help -", p.Start());
 	}
 }
