@@ -165,6 +165,13 @@ public static class Scenes
 		Engine.Scenes["SystemForm"] = () =>
 		{
 			Bar();
+			foreach (string panel in new[] { "EscapePanel", "AdsConfPanel", "QuitPanel" })
+				Wire("SystemController." + panel, "/Canvas/" + panel);
+			Slider slider = Add<Slider>("/Canvas/SoundPanel/Slider");
+			slider.maxValue = 5;
+			slider.wholeNumbers = true;
+			Add<SystemController>("/SystemController");
+			Audio("/SystemController", 1);
 		};
 	}
 }

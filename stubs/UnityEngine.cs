@@ -316,15 +316,21 @@ namespace UnityEngine
 		public static float time { get { return (float)Engine.clock; } }
 	}
 
-	public enum SystemLanguage { English, Japanese }
+	public enum SystemLanguage { English, Japanese, Greek, Spanish, Slovak, Slovenian, German, Finnish, French, Portuguese, Latvian, Lithuanian }
 	public enum RuntimePlatform { Android }
 	public enum KeyCode { Escape }
 
 	public static class Application
 	{
+		static readonly string[] codes = { "en", "ja", "el", "es", "sk", "sl", "de", "fi", "fr", "pt", "lv", "lt" };
+		/// The device language from LANG (ja_JP.UTF-8 is Japanese); English where LANG names no other.
 		public static SystemLanguage systemLanguage
 		{
-			get { return (Environment.GetEnvironmentVariable("LANG") ?? "").StartsWith("ja") ? SystemLanguage.Japanese : SystemLanguage.English; }
+			get
+			{
+				string lang = Environment.GetEnvironmentVariable("LANG") ?? "";
+				return (SystemLanguage)Math.Max(0, Array.IndexOf(codes, lang.Length >= 2 ? lang.Substring(0, 2) : lang));
+			}
 		}
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static int targetFrameRate { get; set; }
