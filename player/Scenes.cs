@@ -140,6 +140,13 @@ public static class Scenes
 		Engine.Scenes["MineForm"] = () =>
 		{
 			Bar();
+			Wire("MineController.PlaceList", Enumerable.Range(1, 5).Select(i => "/Canvas/PlaceList/Place" + i).ToArray());
+			Wire("MineController.LevelUpPanel", "/Canvas/LevelUpPanel");
+			Wire("MineController.HelpPanel", "/Canvas/HelpPanel");
+			Engine.Prefabs["PopMine"] = p => { p.AddComponent<PopMineController>(); };
+			Add<MineController>("/MineController");
+			Audio("/MineController", 1);
+			Add<Anime05Controller>("/MineView/Anime05");
 		};
 
 		Engine.Scenes["GuildShopForm"] = () =>
