@@ -112,8 +112,8 @@ public static class Program
 
 	static void Set(string arg)
 	{
+		if (arg.IndexOf(' ') < 0) arg += " ";
 		int space = arg.IndexOf(' ');
-		if (space < 0) throw new ArgumentException("set needs a path and a value.");
 		GameObject go = Found(arg.Substring(0, space));
 		string value = arg.Substring(space + 1);
 		if (go.GetComponents<InputField>().FirstOrDefault() is InputField input) input.text = value;

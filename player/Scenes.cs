@@ -157,11 +157,22 @@ public static class Scenes
 		Engine.Scenes["MemberForm"] = () =>
 		{
 			Bar();
+			Audio("/Main Camera", 1);
+			Wire("MemberController.Content", "/Canvas/MemberList/Scroll View/Viewport/Content");
+			foreach (string panel in new[] { "ConfPanel", "InputPanel", "BreakConfPanel", "EndPanel" })
+				Wire("MemberController." + panel, "/Canvas/" + panel);
+			Add<InputField>("/Canvas/InputPanel/Window/InputField");
+			Engine.Prefabs["CharaNode"] = p => { p.AddComponent<Button>(); };
+			Add<MemberController>("/MemberController");
+			Audio("/MemberController", 1);
 		};
 
 		Engine.Scenes["LuckyStatueForm"] = () =>
 		{
 			Bar();
+			Audio("/Main Camera", 1);
+			Wire("LuckyStatueController.CheckImage", Enumerable.Range(1, 3).Select(i => "/Canvas/LuckyList/Scroll View/Viewport/Content/LuckyNode" + i + "/Check").ToArray());
+			Add<LuckyStatueController>("/LuckyStatueController");
 		};
 
 		Engine.Scenes["TrainingForm"] = () =>

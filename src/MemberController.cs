@@ -112,8 +112,7 @@ public class MemberController : MonoBehaviour
 				RectTransform rt = GameObject.Instantiate(CharaNode) as RectTransform;
 				rt.SetParent(Content, false);
 				// The node name carries the list index as two digits, such as CharaNode03.
-				// BtnInputName and BtnBreakYes find the node by this exact path, so the format
-				// must match theirs.
+				// BtnInputName finds the node by this exact path, so the format must match its.
 				rt.name = "CharaNode" + i.ToString("00");
 				// The lambda needs a copy of i for this iteration. If it captured the loop
 				// variable itself, every button would see its final value.
@@ -300,13 +299,13 @@ public class MemberController : MonoBehaviour
 		Text _skill03 = GameObject.Find("/Canvas/ConfPanel/Window/Skill3").GetComponent<Text>();// スキル３
 		Text _skill03Text = GameObject.Find("/Canvas/ConfPanel/Window/Skill3Text").GetComponent<Text>();// スキル３説明
 		
-		Text _break = GameObject.Find("/Canvas/ConfPanel/Window/BtnBreak/Text").GetComponent<Text>();// お別れボタンテキスト
+		Text _break = ConfPanel.transform.Find("Window/BtnBreak/Text").GetComponent<Text>();// お別れボタンテキスト
 		Text _close = GameObject.Find("/Canvas/ConfPanel/Window/BtnClose/Text").GetComponent<Text>();// 閉じるボタンテキスト
 		Text _name_BTN = GameObject.Find("/Canvas/ConfPanel/Window/BtnName/Text").GetComponent<Text>();// 名前テキスト
 		
-		GameObject _break_BTN = GameObject.Find("/Canvas/ConfPanel/Window/BtnBreak");//お別れボタン
+		GameObject _break_BTN = ConfPanel.transform.Find("Window/BtnBreak").gameObject;//お別れボタン
 		// The break button is switched back on for every selection, because choosing index 0 hides
-		// it and the panel is reused.
+		// it and the panel is reused. It is reached through ConfPanel, as GameObject.Find skips it while hidden.
 		_break_BTN.SetActive(true);
 		
 		// SelectNode records which member later rename and dismiss actions apply to.
@@ -665,12 +664,12 @@ public class MemberController : MonoBehaviour
 		if(DataSto.language == "Japanese")
 		{
 			_text.text = _MemberData.name + "：\n" + GetEndText(sex);
-			text_RoomStatus.text = "宿舎レベル" + DataSto.DormitoryLevel.ToString() + "\n部屋状況（" + DataSto.Guild_Member_ID.Count.ToString() + "/" + DataSto.Max_Member.ToString() + "）";
+			text_RoomStatus.text = "宿舎レベル" + DataSto.DormitoryLevel.ToString() + "\n部屋状況（" + (DataSto.Guild_Member_ID.Count - 1).ToString() + "/" + DataSto.Max_Member.ToString() + "）";
 		}
 		else
 		{
 			_text.text = _MemberData.name + ":\n" + GetEndText(sex);
-			text_RoomStatus.text = "Dormitory Lv" + DataSto.DormitoryLevel.ToString() + "\nRoom status(" + DataSto.Guild_Member_ID.Count.ToString() + "/" + DataSto.Max_Member.ToString() + ")";
+			text_RoomStatus.text = "Dormitory Lv" + DataSto.DormitoryLevel.ToString() + "\nRoom status(" + (DataSto.Guild_Member_ID.Count - 1).ToString() + "/" + DataSto.Max_Member.ToString() + ")";
 		}
 		
 		//リストから削除する
@@ -686,9 +685,9 @@ public class MemberController : MonoBehaviour
 		
 		BreakConfPanel.SetActive(false);	//別れる確認パネル消す
 		ConfPanel.SetActive(false);			//確認パネル消す
-		// The node is found by the same CharaNode name format that CreateMemberList used.
-		RectTransform rt = GameObject.Find("/Canvas/MemberList/Scroll View/Viewport/Content/CharaNode" + SelectNode.ToString("00")).GetComponent<RectTransform>();
-		Destroy(rt.gameObject);
+		// The list is made again, so every node's name and button carry its new list index.
+		for(int i = Content.childCount - 1; i >= 0; i--) DestroyImmediate(Content.GetChild(i).gameObject);
+		CreateMemberList();
 		
 		// After a removal, SelectNode goes back to 0 until the next BtnSelectChara call sets it.
 		SelectNode = 0;
