@@ -85,6 +85,17 @@ public static class Scenes
 		Engine.Scenes["QuestForm"] = () =>
 		{
 			Bar();
+			Wire("QuestController.Content", "/Canvas/QuestList/Scroll View/Viewport/Content");
+			Wire("QuestController.ConfContent", "/Canvas/ConfPanel/Window/Scroll View/Viewport/Content");
+			foreach (string panel in new[] { "ButtonBoss", "ConfPanel", "QuestInfoPanel", "EventPanel", "HelpPanel" })
+				Wire("QuestController." + panel, "/Canvas/" + panel);
+			Engine.Prefabs["QuestNode"] = p => { p.AddComponent<Button>(); p.transform.Find("BtnInfo").gameObject.AddComponent<Button>(); };
+			Engine.Prefabs["SelectNode"] = p => { for (int i = 1; i <= 4; i++) p.transform.Find("Panel" + i).gameObject.AddComponent<Button>(); };
+			for (int i = 50; i <= 52; i++) Obj("/Canvas/QuestList/Scroll View/Viewport/Content/QuestNode" + i);
+			Add<Text>("/Canvas/ButtonBoss/Text").text = "BOSS";
+			Add<TextColor_Boss>("/Canvas/ButtonBoss/Text");
+			Add<QuestController>("/QuestController");
+			Audio("/QuestController", 3);
 		};
 
 		Engine.Scenes["DayEndForm"] = () =>

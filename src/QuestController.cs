@@ -263,8 +263,8 @@ public class QuestController : MonoBehaviour
 		Text NameText = GameObject.Find("/Canvas/QuestInfoPanel/Window/Name").GetComponent <Text>();
 		Text RewardText = GameObject.Find("/Canvas/QuestInfoPanel/Window/Reward").GetComponent <Text>();
 		Text FoodCntText = GameObject.Find("/Canvas/QuestInfoPanel/Window/FoodCnt").GetComponent <Text>();
-		RectTransform BarImage = GameObject.Find("/Canvas/QuestInfoPanel/Window/ProgressBar/Bar/Image").GetComponent <RectTransform>();
-		Text BarText = GameObject.Find("/Canvas/QuestInfoPanel/Window/ProgressBar/Text").GetComponent <Text>();
+		RectTransform BarImage = QuestInfoPanel.transform.Find("Window/ProgressBar/Bar/Image").gameObject.GetComponent <RectTransform>();
+		Text BarText = QuestInfoPanel.transform.Find("Window/ProgressBar/Text").gameObject.GetComponent <Text>();
 
 		Text MonsterListText = GameObject.Find("/Canvas/QuestInfoPanel/Window/MonsterList").GetComponent <Text>();
 		Text MonsterText1 = GameObject.Find("/Canvas/QuestInfoPanel/Window/MonsterPanel/Text1").GetComponent <Text>();
@@ -280,14 +280,14 @@ public class QuestController : MonoBehaviour
 		Text DropText5 = GameObject.Find("/Canvas/QuestInfoPanel/Window/DropPanel/Text5").GetComponent <Text>();
 		Text DropText6 = GameObject.Find("/Canvas/QuestInfoPanel/Window/DropPanel/Text6").GetComponent <Text>();
 
-		GameObject Bar = GameObject.Find("/Canvas/QuestInfoPanel/Window/ProgressBar");
+		// Reached through the panel's transform: a bonus quest's information hides the bar, and Find skips it then.
+		GameObject Bar = QuestInfoPanel.transform.Find("Window/ProgressBar").gameObject;
 
 		QuestImage.sprite = Resources.Load<Sprite>("Quest/quest" + ind.ToString("00") );
 		FoodCntText.text = DataSto.GetQuestFood(ind).ToString();
 
 		// Regular quests list four monsters and six drops with ids ind*10+1 and up; bonus quests
-		// (50 and above) have one monster and one drop keyed by the quest number, and no progress
-		// bar.
+		// (50 and above) have one monster and one drop in the group ind*10, and no progress bar.
 		if(ind < 50)
 		{
 			NameText.text = ind.ToString("00") + "." + DataSto.GetQuestName(ind);
@@ -324,12 +324,12 @@ public class QuestController : MonoBehaviour
 			NameText.text = "??." + DataSto.GetQuestName(ind);
 			Bar.SetActive(false);
 
-			MonsterText1.text = DataSto.GetMonsterName(ind);
+			MonsterText1.text = DataSto.GetMonsterName(ind * 10);
 			MonsterText2.text = "";
 			MonsterText3.text = "";
 			MonsterText4.text = "";
 
-			DropText1.text = DataSto.GetDropItemName(ind);
+			DropText1.text = DataSto.GetDropItemName(ind * 10);
 			DropText2.text = "";
 			DropText3.text = "";
 			DropText4.text = "";
@@ -806,10 +806,15 @@ public class QuestController : MonoBehaviour
 
 		ConfPanel.SetActive(false);
 
-		//参加人数更新
-		for(int i = 1; i <= DataSto.QuestListMax; i++)
+		//参加人数更新（ボーナスクエスト50～52を含む）
+		for(int i = 1; i <= 52; i++)
 		{
-			Text Join = GameObject.Find("/Canvas/QuestList/Scroll View/Viewport/Content/QuestNode" + i.ToString("00") + "/Join").GetComponent <Text>();
+			if(i > DataSto.QuestListMax && i < 50)
+			{
+				continue;
+			}
+			// Through Content's transform, which also reaches the hidden bonus nodes.
+			Text Join = Content.Find("QuestNode" + i.ToString("00") + "/Join").gameObject.GetComponent <Text>();
 			if(DataSto.language == "Japanese")
 			{
 				Join.text = "クエスト受付人数：" + DataSto.GetQuestJoin(i).ToString() + "人";
