@@ -280,7 +280,8 @@ public class QuestController : MonoBehaviour
 		Text DropText5 = GameObject.Find("/Canvas/QuestInfoPanel/Window/DropPanel/Text5").GetComponent <Text>();
 		Text DropText6 = GameObject.Find("/Canvas/QuestInfoPanel/Window/DropPanel/Text6").GetComponent <Text>();
 
-		// Reached through the panel's transform: a bonus quest's information hides the bar, and Find skips it then.
+		// Reached through the panel's transform: a bonus quest's information hides the bar, and
+		// Find skips it then.
 		GameObject Bar = QuestInfoPanel.transform.Find("Window/ProgressBar").gameObject;
 
 		QuestImage.sprite = Resources.Load<Sprite>("Quest/quest" + ind.ToString("00") );
