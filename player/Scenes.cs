@@ -115,21 +115,42 @@ public static class Scenes
 		Engine.Scenes["ShopKajiForm"] = () =>
 		{
 			Bar();
+			Wire("ShopKajiController.ConfPanel", "/Canvas/ConfPanel");
+			Engine.Prefabs["CharaNode"] = p => { p.AddComponent<Button>(); };
+			Add<ShopKajiController>("/ShopKajiController");
+			Audio("/ShopKajiController", 1);
 		};
 
 		Engine.Scenes["ShopPawnForm"] = () =>
 		{
 			Bar();
+			Wire("ShopPawnController.ConfPanel", "/Canvas/ConfPanel");
+			Engine.Prefabs["PawnNode"] = p => { p.AddComponent<Button>(); };
+			Dropdown("/Canvas/PawnList/DbSort", 3);
+			Add<ShopPawnController>("/ShopPawnController");
+			Audio("/ShopPawnController", 1);
 		};
 
 		Engine.Scenes["ShopExchangeForm"] = () =>
 		{
 			Bar();
+			Wire("ShopExchangeController.ConfPanel", "/Canvas/ConfPanel");
+			Wire("ShopExchangeController.InputPanel", "/Canvas/InputPanel");
+			Obj("/Canvas/InputPanel").SetActive(false);
+			Add<InputField>("/Canvas/InputPanel/Window/InputField");
+			Add<ShopExchangeController>("/ShopExchangeController");
+			Audio("/ShopExchangeController", 2);
 		};
 
 		Engine.Scenes["ShopRebornForm"] = () =>
 		{
 			Bar();
+			Wire("ShopRebornController.ConfPanel", "/Canvas/ConfPanel");
+			Wire("ShopRebornController.RebornPanel", "/Canvas/RebornPanel");
+			Obj("/Canvas/RebornPanel").SetActive(false);
+			Engine.Prefabs["CharaNode"] = p => { p.AddComponent<Button>(); };
+			Add<ShopRebornController>("/ShopRebornController");
+			Audio("/ShopRebornController", 1);
 		};
 
 		Engine.Scenes["ForestForm"] = () =>

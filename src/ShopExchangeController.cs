@@ -277,9 +277,9 @@ public class ShopExchangeController : MonoBehaviour {
 	        for(int i=1; i<=10; i++)
             {
                 // Each of the ten steps is checked on its own, so a press adds fewer than ten when
-                // mana or the 99999 stock limit runs out first. The stock check runs before
-                // SelectCnt is raised.
-                if ((SelectPrice * (SelectCnt + i)) <= DataSto.mana && (DataSto.ItemList[SelectItem] + SelectCnt) < 99999)
+                // mana or the 99999 stock limit runs out first. SelectCnt already counts the steps
+                // taken, so each step tests one more. The stock check runs before SelectCnt is raised.
+                if ((SelectPrice * (SelectCnt + 1)) <= DataSto.mana && (DataSto.ItemList[SelectItem] + SelectCnt) < 99999)
                 { SelectCnt++; }
             }
 

@@ -739,23 +739,21 @@ public class ShopKajiController : MonoBehaviour
 
 			//金額
 			RectTransform rectMenum = GameObject.Find("/Canvas/StatePanel/MoneyPanel").GetComponent<RectTransform>();
-			// The popup shows the amount just paid. It reads itemPriceA, which BtnConfAccept has
-			// already replaced with the next level's price, so the figure shown may not be the
-			// amount deducted.
+			// The popup shows the amount just paid, the price of the level before the upgrade.
 			GameObject itemAddPoint = Instantiate(PopAddText, transform.position, transform.rotation);
 			itemAddPoint.transform.SetParent(rectMenum.transform, false);
-			itemAddPoint.GetComponent<AddTextCntroller>().AddPoint = "-" + itemPriceA.ToString("N0");
+			itemAddPoint.GetComponent<AddTextCntroller>().AddPoint = "-" + GetRequiredPrice(job, 1, level - 1).ToString("N0");
 			Text textMoney = GameObject.Find("/Canvas/StatePanel/MoneyPanel/MoneyText").GetComponent<Text>();
 			textMoney.text = DataSto.money.ToString("N0");
 
 			//武器
-			Text weaponLv = GameObject.Find("/Canvas/ConfPanel/Window/BtnWeapon/Icon/Text").GetComponent<Text>();
-			Image weaponItemIcon1 = GameObject.Find("/Canvas/ConfPanel/Window/BtnWeapon/Image1").GetComponent<Image>();
-			Text weaponItemName1 = GameObject.Find("/Canvas/ConfPanel/Window/BtnWeapon/ItemName1").GetComponent<Text>();
-			Image weaponItemIcon2 = GameObject.Find("/Canvas/ConfPanel/Window/BtnWeapon/Image2").GetComponent<Image>();
-			Text weaponItemName2 = GameObject.Find("/Canvas/ConfPanel/Window/BtnWeapon/ItemName2").GetComponent<Text>();
-			Image weaponItemIcon3 = GameObject.Find("/Canvas/ConfPanel/Window/BtnWeapon/Image3").GetComponent<Image>();
-			Text weaponItemName3 = GameObject.Find("/Canvas/ConfPanel/Window/BtnWeapon/ItemName3").GetComponent<Text>();
+			Text weaponLv = ConfPanel.transform.Find("Window/BtnWeapon/Icon/Text").GetComponent<Text>();
+			Image weaponItemIcon1 = ConfPanel.transform.Find("Window/BtnWeapon/Image1").GetComponent<Image>();
+			Text weaponItemName1 = ConfPanel.transform.Find("Window/BtnWeapon/ItemName1").GetComponent<Text>();
+			Image weaponItemIcon2 = ConfPanel.transform.Find("Window/BtnWeapon/Image2").GetComponent<Image>();
+			Text weaponItemName2 = ConfPanel.transform.Find("Window/BtnWeapon/ItemName2").GetComponent<Text>();
+			Image weaponItemIcon3 = ConfPanel.transform.Find("Window/BtnWeapon/Image3").GetComponent<Image>();
+			Text weaponItemName3 = ConfPanel.transform.Find("Window/BtnWeapon/ItemName3").GetComponent<Text>();
 			// level is the level after the upgrade, so reaching 10 switches the panel to the
 			// max-level display.
 			if (level < 10)
@@ -840,18 +838,18 @@ public class ShopKajiController : MonoBehaviour
 			RectTransform rectMenum = GameObject.Find("/Canvas/StatePanel/MoneyPanel").GetComponent<RectTransform>();
 			GameObject itemAddPoint = Instantiate(PopAddText, transform.position, transform.rotation);
 			itemAddPoint.transform.SetParent(rectMenum.transform, false);
-			itemAddPoint.GetComponent<AddTextCntroller>().AddPoint = "-" + itemPriceB.ToString("N0");
+			itemAddPoint.GetComponent<AddTextCntroller>().AddPoint = "-" + GetRequiredPrice(job, 2, level - 1).ToString("N0");
 			Text textMoney = GameObject.Find("/Canvas/StatePanel/MoneyPanel/MoneyText").GetComponent<Text>();
 			textMoney.text = DataSto.money.ToString("N0");
 
 			//防具
-			Text armorLv = GameObject.Find("/Canvas/ConfPanel/Window/BtnArmor/Icon/Text").GetComponent<Text>();
-			Image armorItemIcon1 = GameObject.Find("/Canvas/ConfPanel/Window/BtnArmor/Image1").GetComponent<Image>();
-			Text armorItemName1 = GameObject.Find("/Canvas/ConfPanel/Window/BtnArmor/ItemName1").GetComponent<Text>();
-			Image armorItemIcon2 = GameObject.Find("/Canvas/ConfPanel/Window/BtnArmor/Image2").GetComponent<Image>();
-			Text armorItemName2 = GameObject.Find("/Canvas/ConfPanel/Window/BtnArmor/ItemName2").GetComponent<Text>();
-			Image armorItemIcon3 = GameObject.Find("/Canvas/ConfPanel/Window/BtnArmor/Image3").GetComponent<Image>();
-			Text armorItemName3 = GameObject.Find("/Canvas/ConfPanel/Window/BtnArmor/ItemName3").GetComponent<Text>();
+			Text armorLv = ConfPanel.transform.Find("Window/BtnArmor/Icon/Text").GetComponent<Text>();
+			Image armorItemIcon1 = ConfPanel.transform.Find("Window/BtnArmor/Image1").GetComponent<Image>();
+			Text armorItemName1 = ConfPanel.transform.Find("Window/BtnArmor/ItemName1").GetComponent<Text>();
+			Image armorItemIcon2 = ConfPanel.transform.Find("Window/BtnArmor/Image2").GetComponent<Image>();
+			Text armorItemName2 = ConfPanel.transform.Find("Window/BtnArmor/ItemName2").GetComponent<Text>();
+			Image armorItemIcon3 = ConfPanel.transform.Find("Window/BtnArmor/Image3").GetComponent<Image>();
+			Text armorItemName3 = ConfPanel.transform.Find("Window/BtnArmor/ItemName3").GetComponent<Text>();
 			if (level < 10)
 			{
 				armorLv.text = "Lv" + (level + 1).ToString();

@@ -175,7 +175,7 @@ public class ShopPawnController : MonoBehaviour
     {
         // The path depends on the node name set in CreateItemList, so both must use the same
         // "PawnNode"+three-digit format.
-        GameObject CheckImage = GameObject.Find("/Canvas/PawnList/Scroll View/Viewport/Content/PawnNode" + itemNo.ToString("000") + "/BoxImage/CheckImage");
+        GameObject CheckImage = GameObject.Find("/Canvas/PawnList/Scroll View/Viewport/Content/PawnNode" + itemNo.ToString("000")).transform.Find("BoxImage/CheckImage").gameObject;
         // The key uses the same "I"+three-digit form that the sell dialog parses, so item numbers
         // must stay below 1000.
         string itemStr = "I" + itemNo.ToString("000");
