@@ -135,6 +135,16 @@ public static class Scenes
 		Engine.Scenes["ForestForm"] = () =>
 		{
 			Bar();
+			Wire("ForestController.PantryPanel", Enumerable.Range(1, 5).Select(i => "/Canvas/PantryPanel/BtnPantry" + i).ToArray());
+			foreach (string panel in new[] { "BtnAds", "AdsConfPanel", "LoadingPanel", "LevelUpPanel", "LevelUpConfPanel", "HelpPanel" })
+				Wire("ForestController." + panel, "/Canvas/" + panel);
+			Wire("ForestController.LeafPar", "/LeafPar");
+			Wire("ForestController.Anime04", "/Anime04");
+			Engine.Prefabs["PopFood"] = p => { p.AddComponent<PopFoodController>(); p.AddComponent<Image>(); };
+			Add<Button>("/Canvas/BtnAds").onClick.AddListener(Add<ForestController>("/ForestController").BtnAdsFood);
+			Add<MaioController>("/ForestController");
+			Audio("/ForestController", 4);
+			Add<Anime04Controller>("/Anime04");
 		};
 
 		Engine.Scenes["MineForm"] = () =>

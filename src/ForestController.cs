@@ -724,6 +724,7 @@ public class ForestController : MonoBehaviour {
 				DataSto.money -= price;
 				DataSto.ItemList [13] -= GetLevelBreath (1, FoodLevel1);
 				FoodLevel1++;
+				Food_Case ();
 				ES3.Save<int>("money", DataSto.money);
 				ES3.Save<List<int>>("ItemList", DataSto.ItemList);
 				ES3.Save<int>("Food_Level1", FoodLevel1);
@@ -907,6 +908,9 @@ public class ForestController : MonoBehaviour {
 			//表示更新
 			Text text4 = GameObject.Find ("/Canvas/BreathPanel/Text").GetComponent<Text> ();
 			text4.text = DataSto.ItemList [13].ToString ();
+
+			// Counted as picked up too, so a breath taken is not banked again as 100 food.
+			PopFoodCnt2 += GetFood (FoodNo);
 		} else {
 			DataSto.food = DataSto.food + GetFood (FoodNo);
 			if (DataSto.food > 9999999) {
