@@ -145,6 +145,19 @@ public static class Scenes
 		Engine.Scenes["GuildShopForm"] = () =>
 		{
 			Bar();
+			const string content = "/Canvas/ShelfList/Scroll View/Viewport/Content";
+			Wire("GuildShopController.ShelfNode", Enumerable.Range(0, 10).Select(i => content + "/ShelfNode" + i).ToArray());
+			Wire("GuildShopController.EmptyNode", content + "/EmptyNode");
+			foreach (string field in new[] { "BtnBack", "BtnSort", "DbSort" })
+				Wire("GuildShopController." + field, "/Canvas/ShelfList/" + field);
+			foreach (string field in new[] { "SalePanel", "ConfPanel", "LevelConfPanel", "BtnReplenish", "BtnLevelup" })
+				Wire("GuildShopController." + field, "/Canvas/" + field);
+			Dropdown("/Canvas/ShelfList/DbSort", 3);
+			Add<Text>("/Canvas/LevelConfPanel/Window/Price").text = "10,000";
+			Engine.Prefabs["ItemNode"] = p => { p.AddComponent<Button>(); };
+			Add<GuildShopController>("/GuildShopController");
+			Audio("/GuildShopController", 3);
+			Audio("/Main Camera", 1);
 		};
 
 		Engine.Scenes["MemberForm"] = () =>

@@ -185,7 +185,7 @@ public class GuildShopController : MonoBehaviour
 			num = 1440;
 		}
 		num *= this.DataSto.GuildShopLevel;
-		if (num > 0)
+		if (num > 0 && this.ShopItemCnt.Exists((int c) => c > 0))
 		{
 			List<int> list = new List<int>();
 			List<int> list2 = new List<int>();
@@ -371,7 +371,7 @@ public class GuildShopController : MonoBehaviour
 		this.BtnSort.SetActive(false);
 		this.DbSort.SetActive(false);
 		this.BtnReplenish.SetActive(true);
-		this.BtnLevelup.SetActive(true);
+		this.BtnLevelup.SetActive(this.DataSto.GuildShopLevel <= 4);
 		RectTransform component = GameObject.Find("/Canvas/ShelfList/Scroll View").GetComponent<RectTransform>();
 		component.anchorMax = new Vector2(0.95f, 0.88f);
 		Text component2 = GameObject.Find("/Canvas/ShelfList/ListTitle").GetComponent<Text>();
@@ -460,19 +460,18 @@ public class GuildShopController : MonoBehaviour
 			{
 				this.SelectItemMax = 99999;
 			}
-			// A shelf holding this item with zero left is bumped to 1 at once, taking one unit
-			// from the inventory side so the dialog starts at a count of 1.
+			// A shelf holding this item with zero left starts the dialog at a count of 1, taking
+			// one unit from the inventory side; the shelf itself changes only on accept.
 			if (this.ShopItemCnt[this.SelectShelf] == 0)
 			{
 				this.SelectItemMax--;
-				this.ShopItemCnt[this.SelectShelf]++;
 			}
 			else
 			{
 				this.SelectItemMax -= this.ShopItemCnt[this.SelectShelf];
 			}
 			component3.text = this.SelectItemMax.ToString();
-			this.SelectItemCnt = this.ShopItemCnt[this.SelectShelf];
+			this.SelectItemCnt = Math.Max(this.ShopItemCnt[this.SelectShelf], 1);
 		}
 		else
 		{
@@ -524,6 +523,7 @@ public class GuildShopController : MonoBehaviour
 			if (this.SelectItemCnt > 99999)
 			{
 				this.SelectItemMax = this.SelectItemCnt - 99999;
+				this.SelectItemCnt = 99999;
 			}
 			else
 			{
@@ -665,6 +665,7 @@ public class GuildShopController : MonoBehaviour
 		{
 			this.DataSto.money -= 10000;
 			ES3.Save<int>("money", this.DataSto.money);
+			GameObject.Find("/Canvas/StatePanel/MoneyPanel/MoneyText").GetComponent<Text>().text = this.DataSto.money.ToString("N0");
 			this.DataSto.GuildShopLevel++;
 			ES3.Save<int>("GuildShopLevel", this.DataSto.GuildShopLevel);
 			this.ShopItemList.Add(0);

@@ -79,6 +79,12 @@ namespace UnityEngine.UI
 			public OptionData(string text) { this.text = text; }
 		}
 		public List<OptionData> options { get; set; } = new List<OptionData>();
-		public int value { get; set; }
+		int v;
+		/// Setting it refreshes the caption (the template's child "Label"), as Unity's RefreshShownValue does.
+		public int value
+		{
+			get { return v; }
+			set { v = value; Transform label = transform.children.Find(c => c.gameObject.name == "Label" && !c.destroyed); if (label != null && v < options.Count) label.gameObject.GetComponent<Text>().text = options[v].text; }
+		}
 	}
 }
