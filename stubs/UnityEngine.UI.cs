@@ -80,11 +80,11 @@ namespace UnityEngine.UI
 		}
 		public List<OptionData> options { get; set; } = new List<OptionData>();
 		int v;
-		/// Setting it refreshes the caption (the template's child "Label"), as Unity's RefreshShownValue does.
+		/// Changing it refreshes the caption (the template's child "Label"), as Unity's RefreshShownValue does.
 		public int value
 		{
 			get { return v; }
-			set { v = value; Transform label = transform.children.Find(c => c.gameObject.name == "Label" && !c.destroyed); if (label != null && v < options.Count) label.gameObject.GetComponent<Text>().text = options[v].text; }
+			set { if (v == value) return; v = value; Transform label = transform.children.Find(c => c.gameObject.name == "Label" && !c.destroyed); if (label != null && v < options.Count) label.gameObject.GetComponent<Text>().text = options[v].text; }
 		}
 	}
 }
