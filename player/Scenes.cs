@@ -21,10 +21,12 @@ public static class Scenes
 
 	static void Wire(string field, params string[] paths) { Engine.Wiring[field] = paths; }
 
-	/// The bar of every screen but the title and the story: ButtonController on /Canvas/BtnPanel, and StateLocalize.
+	/// The bar of every screen but the title and the story: ButtonController on /Canvas/BtnPanel, its five buttons calling the tabs, and StateLocalize.
 	static void Bar()
 	{
-		Add<ButtonController>("/Canvas/BtnPanel");
+		ButtonController bar = Add<ButtonController>("/Canvas/BtnPanel");
+		UnityEngine.Events.UnityAction[] tabs = { bar.BtnHome, bar.BtnQuest, bar.BtnBar, bar.BtnShop, bar.BtnSystem };
+		for (int i = 0; i < 5; i++) Add<Button>("/Canvas/BtnPanel/Button" + (i + 1)).onClick.AddListener(tabs[i]);
 		Audio("/Canvas/BtnPanel", 1);
 		Add<StateLocalize>("/Canvas/StatePanel");
 	}
@@ -77,7 +79,7 @@ public static class Scenes
 			foreach (string panel in new[] { "EndConfPanel", "AdsConfPanel", "AdsEndPanel", "LoadingPanel", "MaidPanel", "GuildInfoPanel", "ItemList", "HelpPanel" })
 				Wire("Guild_Home_Controller." + panel, "/Canvas/" + panel);
 			Dropdown("/Canvas/ItemList/DbSort", 5);
-			Add<Guild_Home_Controller>("/Guild_Home_Controller");
+			Add<Button>("/Canvas/BtnBonus").onClick.AddListener(Add<Guild_Home_Controller>("/Guild_Home_Controller").BtnBonus);
 			Add<MaioController>("/Guild_Home_Controller");
 			Audio("/Guild_Home_Controller", 2);
 		};

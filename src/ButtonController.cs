@@ -131,7 +131,7 @@ public class ButtonController : MonoBehaviour
                 StartCoroutine("MLoadScene", "Guild_Home");
             }
             else if (SceneName == "ShopBuildForm" || SceneName == "ShopGeneralForm" || SceneName == "ShopKajiForm"
-                || SceneName == "ShopSaleForm" || SceneName == "ShopExchangeForm" || SceneName == "ShopRebornForm")
+                || SceneName == "ShopPawnForm" || SceneName == "ShopExchangeForm" || SceneName == "ShopRebornForm")
             {
                 StartCoroutine("MLoadScene", "ShopForm");
             }

@@ -792,8 +792,9 @@ public class Guild_Home_Controller : MonoBehaviour {
 			DataSto.FirstFormFlg = DataSto.FirstFormFlg.Replace(tmpData, string.Empty);
 			ES3.Save<string>("FirstFormFlg", DataSto.FirstFormFlg);
 			MaidPanel.SetActive (true);
-			GameObject QuestPanel = GameObject.Find ("/Canvas/MaidPanel/Window/QuestPanel");
-			GameObject FacilityPanel = GameObject.Find ("/Canvas/MaidPanel/Window/FacilityPanel");
+			// transform.Find also reaches the panel an earlier notice of this visit hid.
+			GameObject QuestPanel = MaidPanel.transform.Find ("Window/QuestPanel").gameObject;
+			GameObject FacilityPanel = MaidPanel.transform.Find ("Window/FacilityPanel").gameObject;
 			if (tmpData.StartsWith ("Q")) {
 				QuestPanel.SetActive (true);
 				FacilityPanel.SetActive (false);
