@@ -100,16 +100,28 @@ public static class Scenes
 		Engine.Scenes["ShopForm"] = () =>
 		{
 			Bar();
+			Add<ShopController>("/ShopController");
+			Add<ShopSound>("/ShopSound");
+			Audio("/ShopSound", 1);
 		};
 
 		Engine.Scenes["ShopBuildForm"] = () =>
 		{
 			Bar();
+			Wire("ShopBuildController.BuildNode", Enumerable.Range(1, 5).Select(i => "/Canvas/BuildList/Scroll View/Viewport/Content/BuildNode" + i).ToArray());
+			Wire("ShopBuildController.ConfPanel", "/Canvas/ConfPanel");
+			Add<ShopBuildController>("/ShopBuildController");
+			Audio("/ShopBuildController", 1);
 		};
 
 		Engine.Scenes["ShopGeneralForm"] = () =>
 		{
 			Bar();
+			Wire("ShopGeneralController.ConfPanel", "/Canvas/ConfPanel");
+			Wire("ShopGeneralController.InputPanel", "/Canvas/InputPanel");
+			Add<ShopGeneralController>("/ShopGeneralController");
+			Audio("/ShopGeneralController", 2);
+			Add<InputField>("/Canvas/InputPanel/Window/InputField");
 		};
 
 		Engine.Scenes["ShopKajiForm"] = () =>

@@ -356,7 +356,7 @@ public class ShopGeneralController : MonoBehaviour {
         // items are limited by a carried cap of 99999. Each check compares against the current
         // count before it is increased.
         if (SelectItem == 200) {
-            if (FoodStock > SelectCnt && DataSto.food < 9999999) {
+            if (FoodStock > SelectCnt && DataSto.food + SelectCnt < 9999999) {
                 IsStock = true;
             }
         } else {
@@ -391,7 +391,7 @@ public class ShopGeneralController : MonoBehaviour {
             for (int i = 1; i <= 10; i++) {
                 bool IsStock = false;
                 if (SelectItem == 200) {
-                    if (FoodStock > SelectCnt && DataSto.food < 9999999) {
+                    if (FoodStock > SelectCnt && DataSto.food + SelectCnt < 9999999) {
                         IsStock = true;
                     }
                 } else {
@@ -399,10 +399,7 @@ public class ShopGeneralController : MonoBehaviour {
                         IsStock = true;
                     }
                 }
-                // SelectCnt has already grown in earlier passes, so SelectCnt + i runs ahead of
-                // the real next count. Once the money test fails, the loop adds nothing more. The
-                // result can be fewer than 10 even when more units are affordable.
-                if (((SelectPrice * (SelectCnt + i)) <= DataSto.money) && IsStock == true) {
+                if (((SelectPrice * (SelectCnt + 1)) <= DataSto.money) && IsStock == true) {
                     SelectCnt++;
                 }
             }
@@ -556,7 +553,7 @@ public class ShopGeneralController : MonoBehaviour {
                 // The sold-out mask is only ever switched on here. It is cleared only when the
                 // scene starts again with restocked food.
                 if( FoodStock <= 0 ){
-                    GameObject ItemLockObj_200 = GameObject.Find ("/Canvas/ItemList/Scroll View/Viewport/Content/FoodNode/Mask");
+                    GameObject ItemLockObj_200 = GameObject.Find ("/Canvas/ItemList/Scroll View/Viewport/Content/FoodNode").transform.Find ("Mask").gameObject;
                     ItemLockObj_200.SetActive (true);
                 }   
             } else {
