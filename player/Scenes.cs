@@ -95,6 +95,12 @@ public static class Scenes
 		Engine.Scenes["BarForm"] = () =>
 		{
 			Bar();
+			Wire("BarController.NodeList", Enumerable.Range(1, 3).Select(i => "/Canvas/MemberList/Scroll View/Viewport/Content/CharaNode" + i).ToArray());
+			foreach (string panel in new[] { "ReloadPanel", "ConfPanel", "EndPanel", "ChangePanel", "HelpPanel" })
+				Wire("BarController." + panel, "/Canvas/" + panel);
+			Add<BarController>("/BarController");
+			Audio("/BarController", 1);
+			Audio("/Main Camera", 1);
 		};
 
 		Engine.Scenes["ShopForm"] = () =>

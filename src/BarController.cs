@@ -117,7 +117,7 @@ public class BarController : MonoBehaviour
             PlaceText.text = "酒場";
             // The two languages show different things here. Japanese shows free rooms (max −
             // current), while English shows current/max.
-            Listtitle.text = "ギルドに勧誘する（空き部屋:" + (DataSto.Max_Member - DataSto.Guild_Member_ID.Count).ToString() + ")";
+            Listtitle.text = "ギルドに勧誘する（空き部屋:" + (DataSto.Max_Member - DataSto.Guild_Member_ID.Count).ToString() + "）";
             ReloadText.text = "リスト更新";
         }
         else
@@ -343,7 +343,7 @@ public class BarController : MonoBehaviour
         Text YesBtn = GameObject.Find("/Canvas/ReloadPanel/Window/BtnYES/Text").GetComponent<Text>();
         Text NoBtn = GameObject.Find("/Canvas/ReloadPanel/Window/BtnNo/Text").GetComponent<Text>();
         //費用表示
-        GameObject CostTextObj = GameObject.Find("/Canvas/ReloadPanel/Window/CostPanel");
+        GameObject CostTextObj = ReloadPanel.transform.Find("Window/CostPanel").gameObject;
         // The fee is one mana for every started 300 seconds left, which rounds up. For example,
         // 301 s gives 2, 300 s gives 1 and 0 s gives 0. When the timer is zero or below, the
         // integer division and remainder stay at or under 0, so CostMana is never above 0 and the
