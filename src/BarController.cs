@@ -117,7 +117,7 @@ public class BarController : MonoBehaviour
             PlaceText.text = "酒場";
             // The two languages show different things here. Japanese shows free rooms (max −
             // current), while English shows current/max.
-            Listtitle.text = "ギルドに勧誘する（空き部屋:" + (DataSto.Max_Member - DataSto.Guild_Member_ID.Count).ToString() + "）";
+            Listtitle.text = "ギルドに勧誘する（空き部屋:" + (DataSto.Max_Member - DataSto.Guild_Member_ID.Count).ToString() + ")";
             ReloadText.text = "リスト更新";
         }
         else

@@ -105,7 +105,7 @@ public class BarTests
 		p.Save("eventName", "").Start();
 		p.Do("tap BtnBar");
 		Assert.Contains("酒場画面ではギルドメンバーを仲間にする事ができます。", p.Screen);
-		Assert.Contains("ListTitle: ギルドに勧誘する（空き部屋:1）", p.Screen);
+		Assert.Contains("ListTitle: ギルドに勧誘する（空き部屋:1)", p.Screen);
 		Assert.DoesNotContain("[Bar]", p.Load<string>("HelpFlg"));
 		Assert.DoesNotContain("HelpPanel", p.Do("tap BtnHelpClose"));
 		Assert.DoesNotContain("HelpPanel", p.Do("tap BtnHome", "tap BtnBar"));
