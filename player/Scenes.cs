@@ -90,6 +90,8 @@ public static class Scenes
 		Engine.Scenes["DayEndForm"] = () =>
 		{
 			Bar();
+			Add<MonsterData>("/DayEndController");
+			Add<DayEndController>("/DayEndController");
 		};
 
 		Engine.Scenes["BarForm"] = () =>

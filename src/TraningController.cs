@@ -654,30 +654,8 @@ public class TraningController : MonoBehaviour
 	
 
 	// レベルアップ
-	public void BtnLevelUpAccept()
+	public static void LevelUp(StrongestGuildClass.MemberData md)
 	{
-		// お金が足りているか確認
-		if (LevelUpPrice <= DataSto.money && LevelUpPrice > 0) {
-			// Money is saved before the member data, so if the member save fails, the money is
-			// already spent.
-			DataSto.money -= LevelUpPrice ;
-			ES3.Save<int> ("money", DataSto.money);
-			
-			// Reloads the member from the save instead of reusing the copy from BtnSelectConf, so
-			// the level is applied to the current stored state.
-			string fileName = ES3.Load<string>("MemberData" + DataSto.Guild_Member_ID[SelectNode].ToString ());
-			StrongestGuildClass.MemberData md = JsonUtility.FromJson<StrongestGuildClass.MemberData>(fileName);
-
-			RectTransform mRt = GameObject.Find("/Canvas/StatePanel/MoneyPanel").GetComponent<RectTransform> () ;
-			// Floating "-price" label parented under the money panel. Its animation and removal
-			// belong to AddTextCntroller.
-			GameObject obj = Instantiate(PopAddText, this.transform.position, this.transform.rotation) as GameObject;
-			obj.transform.SetParent (mRt.transform, false);
-			obj.GetComponent<AddTextCntroller> ().AddPoint = "-" + LevelUpPrice.ToString ("N0");
-
-			Text moneyText = GameObject.Find("/Canvas/StatePanel/MoneyPanel/MoneyText").GetComponent<Text>();
-			moneyText.text = DataSto.money.ToString ("N0");
-
 			// Rank adds to both ends of each stat roll: rank 1 adds 0, 2 adds 1, 3 adds 2, 4 adds
 			// 3, and any other rank adds 0.
 			int totalRate = 0 ;
@@ -745,6 +723,32 @@ public class TraningController : MonoBehaviour
 				md.spd += Random.Range (5 + totalRate, 10 + totalRate);
 				break;
 			}
+	}
+	public void BtnLevelUpAccept()
+	{
+		// お金が足りているか確認
+		if (LevelUpPrice <= DataSto.money && LevelUpPrice > 0) {
+			// Money is saved before the member data, so if the member save fails, the money is
+			// already spent.
+			DataSto.money -= LevelUpPrice ;
+			ES3.Save<int> ("money", DataSto.money);
+			
+			// Reloads the member from the save instead of reusing the copy from BtnSelectConf, so
+			// the level is applied to the current stored state.
+			string fileName = ES3.Load<string>("MemberData" + DataSto.Guild_Member_ID[SelectNode].ToString ());
+			StrongestGuildClass.MemberData md = JsonUtility.FromJson<StrongestGuildClass.MemberData>(fileName);
+
+			RectTransform mRt = GameObject.Find("/Canvas/StatePanel/MoneyPanel").GetComponent<RectTransform> () ;
+			// Floating "-price" label parented under the money panel. Its animation and removal
+			// belong to AddTextCntroller.
+			GameObject obj = Instantiate(PopAddText, this.transform.position, this.transform.rotation) as GameObject;
+			obj.transform.SetParent (mRt.transform, false);
+			obj.GetComponent<AddTextCntroller> ().AddPoint = "-" + LevelUpPrice.ToString ("N0");
+
+			Text moneyText = GameObject.Find("/Canvas/StatePanel/MoneyPanel/MoneyText").GetComponent<Text>();
+			moneyText.text = DataSto.money.ToString ("N0");
+
+			LevelUp(md);
 			// The new level's cost replaces exp, so the next press charges the new price. Level 98
 			// gives 9999999.
 			md.exp = GetNextLevelEXP(md.level);
@@ -1472,7 +1476,7 @@ public class TraningController : MonoBehaviour
 	}
 	
 	/// 経験値のアップ計算
-	private int GetNextLevelEXP(int level)
+	public static int GetNextLevelEXP(int level)
 	{
 		int ret = 0;
 		
