@@ -278,7 +278,6 @@ public class DayEndController : MonoBehaviour
 		}
 		drops.RemoveAll(d => d == 0);
 		bool success = u.hp > 0;
-		int reward = 0;
 		if(regular && lucky > 3)
 		{
 			exp *= 2;
@@ -292,7 +291,7 @@ public class DayEndController : MonoBehaviour
 		{
 			if(regular)
 			{
-				reward = DataSto.GetQuestReward(quest) * (lucky % 2 == 1 ? 2 : 1);
+				int reward = DataSto.GetQuestReward(quest) * (lucky % 2 == 1 ? 2 : 1);
 				DataSto.money += reward;
 				DataSto.Total_Reward += reward;
 				DataSto.QuestClearList[quest - 1]++;
