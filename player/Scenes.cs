@@ -210,6 +210,12 @@ public static class Scenes
 		Engine.Scenes["TrainingForm"] = () =>
 		{
 			Bar();
+			Wire("TraningController.KunrenNode", Enumerable.Range(1, 4).Select(i => "/Canvas/KunrenList/Scroll View/Viewport/Content/KunrenNode" + i).ToArray());
+			foreach (string panel in new[] { "BtnBack", "LevelUpPanel", "SkillPanel", "SkillConfPanel", "RankConfPanel", "ResultPanel" })
+				Wire("TraningController." + panel, "/Canvas/" + panel);
+			Engine.Prefabs["CharaNode"] = p => { p.AddComponent<Button>(); };
+			Add<TraningController>("/TraningController");
+			Audio("/TraningController", 4);
 		};
 
 		Engine.Scenes["SystemForm"] = () =>

@@ -1038,6 +1038,7 @@ public class TraningController : MonoBehaviour
 				
 				Text itemName = GameObject.Find("/Canvas/SkillConfPanel/Window/PriceText").GetComponent<Text>();
 				Text itemCnt = GameObject.Find("/Canvas/SkillConfPanel/Window/Price").GetComponent<Text>();
+				Text skItemCnt = GameObject.Find("/Canvas/SkillPanel/Window/ItemCnt").GetComponent<Text>();
 				
 				if (SelectSkillNo == 1) {
 					sk1Name.text = DataSto.GetSkillName (md.skill1, md.sLv1);
@@ -1058,6 +1059,7 @@ public class TraningController : MonoBehaviour
 				
 				if (SelectMenu == 2) {
 					itemCnt.text = "1 / " + DataSto.ItemList [10].ToString ();
+					skItemCnt.text = DataSto.ItemList [10].ToString ();
 					if (DataSto.ItemList [10] > 0) {
 						itemName.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
 						itemCnt.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
@@ -1067,6 +1069,7 @@ public class TraningController : MonoBehaviour
 					}
 				} else if (SelectMenu == 3) {
 					itemCnt.text = "1 / " + DataSto.ItemList [11].ToString ();
+					skItemCnt.text = DataSto.ItemList [11].ToString ();
 					if (DataSto.ItemList [11] > 0) {
 						itemName.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
 						itemCnt.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
@@ -1277,24 +1280,28 @@ public class TraningController : MonoBehaviour
 				charaHp.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 			} else {
 				charaHp.text += md.hp.ToString ();
+				charaHp.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
 			}
 			if (ratio [1] > 0) {
 				charaAtk.text += (md.atk + (int)((float)md.atk * ratio [1])).ToString ();
 				charaAtk.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 			} else {
 				charaAtk.text += md.atk.ToString ();
+				charaAtk.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
 			}
 			if (ratio [2] > 0) {
 				charaDef.text += (md.def + (int)((float)md.def * ratio [2])).ToString ();
 				charaDef.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 			} else {
 				charaDef.text += md.def.ToString ();
+				charaDef.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
 			}
 			if (ratio [3] > 0) {
 				charaSpd.text += (md.spd + (int)((float)md.spd * ratio [3])).ToString ();
 				charaSpd.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 			} else {
 				charaSpd.text += md.spd.ToString ();
+				charaSpd.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
 			}
 		}
 	}
