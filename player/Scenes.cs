@@ -21,6 +21,12 @@ public static class Scenes
 
 	static void Wire(string field, params string[] paths) { Engine.Wiring[field] = paths; }
 
+	/// Wires each panel field of a controller to the object of the same name under /Canvas.
+	static void Panels(string controller, params string[] fields)
+	{
+		foreach (string field in fields) Wire(controller + "." + field, "/Canvas/" + field);
+	}
+
 	/// The bar of every screen but the title and the story: ButtonController on /Canvas/BtnPanel, its five buttons calling the tabs, and StateLocalize.
 	static void Bar()
 	{
@@ -42,6 +48,9 @@ public static class Scenes
 		Wire("ButtonController.EscapePanel", "/Canvas/EscapePanel");
 		Engine.Prefabs["PopAddText"] = p => { p.AddComponent<AddTextCntroller>(); };
 		Wire("AddTextCntroller.AddText", "./Text");
+		// List rows whose Button a script finds with GetComponentInChildren and gives a listener.
+		foreach (string row in new[] { "CharaNode", "PawnNode", "ItemNode" })
+			Engine.Prefabs[row] = p => { p.AddComponent<Button>(); };
 
 		Engine.Scenes["MainTitle"] = () =>
 		{
@@ -61,10 +70,7 @@ public static class Scenes
 
 		Engine.Scenes["EventForm"] = () =>
 		{
-			Wire("EventController.CharaPanel", "/Canvas/CharaPanel");
-			Wire("EventController.TextWindow", "/Canvas/TextWindow");
-			Wire("EventController.InputPanel", "/Canvas/InputPanel");
-			Wire("EventController.FadeImage", "/Canvas/FadeImage");
+			Panels("EventController", "CharaPanel", "TextWindow", "InputPanel", "FadeImage");
 			Wire("EventController.MainText", "/Canvas/TextWindow/MainText");
 			Add<EventController>("/EventController");
 			Audio("/EventController", 3);
@@ -76,8 +82,7 @@ public static class Scenes
 			Bar();
 			Wire("Guild_Home_Controller.charaList", Enumerable.Range(0, 11).Select(i => "/GuildHomeView/Chara" + i).ToArray());
 			Wire("Guild_Home_Controller.moveBtnList", "/Canvas/BtnBonus", "/Canvas/BtnForest", "/Canvas/BtnMine", "/Canvas/BtnTraining", "/Canvas/BtnLucky", "/Canvas/BtnGuildShop");
-			foreach (string panel in new[] { "EndConfPanel", "AdsConfPanel", "AdsEndPanel", "LoadingPanel", "MaidPanel", "GuildInfoPanel", "ItemList", "HelpPanel" })
-				Wire("Guild_Home_Controller." + panel, "/Canvas/" + panel);
+			Panels("Guild_Home_Controller", "EndConfPanel", "AdsConfPanel", "AdsEndPanel", "LoadingPanel", "MaidPanel", "GuildInfoPanel", "ItemList", "HelpPanel");
 			Dropdown("/Canvas/ItemList/DbSort", 5);
 			Add<Button>("/Canvas/BtnBonus").onClick.AddListener(Add<Guild_Home_Controller>("/Guild_Home_Controller").BtnBonus);
 			Add<MaioController>("/Guild_Home_Controller");
@@ -89,8 +94,7 @@ public static class Scenes
 			Bar();
 			Wire("QuestController.Content", "/Canvas/QuestList/Scroll View/Viewport/Content");
 			Wire("QuestController.ConfContent", "/Canvas/ConfPanel/Window/Scroll View/Viewport/Content");
-			foreach (string panel in new[] { "ButtonBoss", "ConfPanel", "QuestInfoPanel", "EventPanel", "HelpPanel" })
-				Wire("QuestController." + panel, "/Canvas/" + panel);
+			Panels("QuestController", "ButtonBoss", "ConfPanel", "QuestInfoPanel", "EventPanel", "HelpPanel");
 			Engine.Prefabs["QuestNode"] = p => { p.AddComponent<Button>(); p.transform.Find("BtnInfo").gameObject.AddComponent<Button>(); };
 			Engine.Prefabs["SelectNode"] = p => { for (int i = 1; i <= 4; i++) p.transform.Find("Panel" + i).gameObject.AddComponent<Button>(); };
 			for (int i = 50; i <= 52; i++) Obj("/Canvas/QuestList/Scroll View/Viewport/Content/QuestNode" + i);
@@ -111,8 +115,7 @@ public static class Scenes
 		{
 			Bar();
 			Wire("BarController.NodeList", Enumerable.Range(1, 3).Select(i => "/Canvas/MemberList/Scroll View/Viewport/Content/CharaNode" + i).ToArray());
-			foreach (string panel in new[] { "ReloadPanel", "ConfPanel", "EndPanel", "ChangePanel", "HelpPanel" })
-				Wire("BarController." + panel, "/Canvas/" + panel);
+			Panels("BarController", "ReloadPanel", "ConfPanel", "EndPanel", "ChangePanel", "HelpPanel");
 			Add<BarController>("/BarController");
 			Audio("/BarController", 1);
 			Audio("/Main Camera", 1);
@@ -130,7 +133,7 @@ public static class Scenes
 		{
 			Bar();
 			Wire("ShopBuildController.BuildNode", Enumerable.Range(1, 5).Select(i => "/Canvas/BuildList/Scroll View/Viewport/Content/BuildNode" + i).ToArray());
-			Wire("ShopBuildController.ConfPanel", "/Canvas/ConfPanel");
+			Panels("ShopBuildController", "ConfPanel");
 			Add<ShopBuildController>("/ShopBuildController");
 			Audio("/ShopBuildController", 1);
 		};
@@ -138,8 +141,7 @@ public static class Scenes
 		Engine.Scenes["ShopGeneralForm"] = () =>
 		{
 			Bar();
-			Wire("ShopGeneralController.ConfPanel", "/Canvas/ConfPanel");
-			Wire("ShopGeneralController.InputPanel", "/Canvas/InputPanel");
+			Panels("ShopGeneralController", "ConfPanel", "InputPanel");
 			Add<ShopGeneralController>("/ShopGeneralController");
 			Audio("/ShopGeneralController", 2);
 			Add<InputField>("/Canvas/InputPanel/Window/InputField");
@@ -148,8 +150,7 @@ public static class Scenes
 		Engine.Scenes["ShopKajiForm"] = () =>
 		{
 			Bar();
-			Wire("ShopKajiController.ConfPanel", "/Canvas/ConfPanel");
-			Engine.Prefabs["CharaNode"] = p => { p.AddComponent<Button>(); };
+			Panels("ShopKajiController", "ConfPanel");
 			Add<ShopKajiController>("/ShopKajiController");
 			Audio("/ShopKajiController", 1);
 		};
@@ -157,8 +158,7 @@ public static class Scenes
 		Engine.Scenes["ShopPawnForm"] = () =>
 		{
 			Bar();
-			Wire("ShopPawnController.ConfPanel", "/Canvas/ConfPanel");
-			Engine.Prefabs["PawnNode"] = p => { p.AddComponent<Button>(); };
+			Panels("ShopPawnController", "ConfPanel");
 			Dropdown("/Canvas/PawnList/DbSort", 3);
 			Add<ShopPawnController>("/ShopPawnController");
 			Audio("/ShopPawnController", 1);
@@ -167,8 +167,7 @@ public static class Scenes
 		Engine.Scenes["ShopExchangeForm"] = () =>
 		{
 			Bar();
-			Wire("ShopExchangeController.ConfPanel", "/Canvas/ConfPanel");
-			Wire("ShopExchangeController.InputPanel", "/Canvas/InputPanel");
+			Panels("ShopExchangeController", "ConfPanel", "InputPanel");
 			Obj("/Canvas/InputPanel").SetActive(false);
 			Add<InputField>("/Canvas/InputPanel/Window/InputField");
 			Add<ShopExchangeController>("/ShopExchangeController");
@@ -178,10 +177,8 @@ public static class Scenes
 		Engine.Scenes["ShopRebornForm"] = () =>
 		{
 			Bar();
-			Wire("ShopRebornController.ConfPanel", "/Canvas/ConfPanel");
-			Wire("ShopRebornController.RebornPanel", "/Canvas/RebornPanel");
+			Panels("ShopRebornController", "ConfPanel", "RebornPanel");
 			Obj("/Canvas/RebornPanel").SetActive(false);
-			Engine.Prefabs["CharaNode"] = p => { p.AddComponent<Button>(); };
 			Add<ShopRebornController>("/ShopRebornController");
 			Audio("/ShopRebornController", 1);
 		};
@@ -190,8 +187,7 @@ public static class Scenes
 		{
 			Bar();
 			Wire("ForestController.PantryPanel", Enumerable.Range(1, 5).Select(i => "/Canvas/PantryPanel/BtnPantry" + i).ToArray());
-			foreach (string panel in new[] { "BtnAds", "AdsConfPanel", "LoadingPanel", "LevelUpPanel", "LevelUpConfPanel", "HelpPanel" })
-				Wire("ForestController." + panel, "/Canvas/" + panel);
+			Panels("ForestController", "BtnAds", "AdsConfPanel", "LoadingPanel", "LevelUpPanel", "LevelUpConfPanel", "HelpPanel");
 			Wire("ForestController.LeafPar", "/LeafPar");
 			Wire("ForestController.Anime04", "/Anime04");
 			Engine.Prefabs["PopFood"] = p => { p.AddComponent<PopFoodController>(); p.AddComponent<Image>(); };
@@ -205,8 +201,7 @@ public static class Scenes
 		{
 			Bar();
 			Wire("MineController.PlaceList", Enumerable.Range(1, 5).Select(i => "/Canvas/PlaceList/Place" + i).ToArray());
-			Wire("MineController.LevelUpPanel", "/Canvas/LevelUpPanel");
-			Wire("MineController.HelpPanel", "/Canvas/HelpPanel");
+			Panels("MineController", "LevelUpPanel", "HelpPanel");
 			Engine.Prefabs["PopMine"] = p => { p.AddComponent<PopMineController>(); };
 			Add<MineController>("/MineController");
 			Audio("/MineController", 1);
@@ -221,11 +216,9 @@ public static class Scenes
 			Wire("GuildShopController.EmptyNode", content + "/EmptyNode");
 			foreach (string field in new[] { "BtnBack", "BtnSort", "DbSort" })
 				Wire("GuildShopController." + field, "/Canvas/ShelfList/" + field);
-			foreach (string field in new[] { "SalePanel", "ConfPanel", "LevelConfPanel", "BtnReplenish", "BtnLevelup" })
-				Wire("GuildShopController." + field, "/Canvas/" + field);
+			Panels("GuildShopController", "SalePanel", "ConfPanel", "LevelConfPanel", "BtnReplenish", "BtnLevelup");
 			Dropdown("/Canvas/ShelfList/DbSort", 3);
 			Add<Text>("/Canvas/LevelConfPanel/Window/Price").text = "10,000";
-			Engine.Prefabs["ItemNode"] = p => { p.AddComponent<Button>(); };
 			Add<GuildShopController>("/GuildShopController");
 			Audio("/GuildShopController", 3);
 			Audio("/Main Camera", 1);
@@ -236,10 +229,8 @@ public static class Scenes
 			Bar();
 			Audio("/Main Camera", 1);
 			Wire("MemberController.Content", "/Canvas/MemberList/Scroll View/Viewport/Content");
-			foreach (string panel in new[] { "ConfPanel", "InputPanel", "BreakConfPanel", "EndPanel" })
-				Wire("MemberController." + panel, "/Canvas/" + panel);
+			Panels("MemberController", "ConfPanel", "InputPanel", "BreakConfPanel", "EndPanel");
 			Add<InputField>("/Canvas/InputPanel/Window/InputField");
-			Engine.Prefabs["CharaNode"] = p => { p.AddComponent<Button>(); };
 			Add<MemberController>("/MemberController");
 			Audio("/MemberController", 1);
 		};
@@ -256,9 +247,7 @@ public static class Scenes
 		{
 			Bar();
 			Wire("TraningController.KunrenNode", Enumerable.Range(1, 4).Select(i => "/Canvas/KunrenList/Scroll View/Viewport/Content/KunrenNode" + i).ToArray());
-			foreach (string panel in new[] { "BtnBack", "LevelUpPanel", "SkillPanel", "SkillConfPanel", "RankConfPanel", "ResultPanel" })
-				Wire("TraningController." + panel, "/Canvas/" + panel);
-			Engine.Prefabs["CharaNode"] = p => { p.AddComponent<Button>(); };
+			Panels("TraningController", "BtnBack", "LevelUpPanel", "SkillPanel", "SkillConfPanel", "RankConfPanel", "ResultPanel");
 			Add<TraningController>("/TraningController");
 			Audio("/TraningController", 4);
 		};
@@ -266,8 +255,7 @@ public static class Scenes
 		Engine.Scenes["SystemForm"] = () =>
 		{
 			Bar();
-			foreach (string panel in new[] { "EscapePanel", "AdsConfPanel", "QuitPanel" })
-				Wire("SystemController." + panel, "/Canvas/" + panel);
+			Panels("SystemController", "EscapePanel", "AdsConfPanel", "QuitPanel");
 			Slider slider = Add<Slider>("/Canvas/SoundPanel/Slider");
 			slider.maxValue = 5;
 			slider.wholeNumbers = true;

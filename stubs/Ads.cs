@@ -58,6 +58,7 @@ namespace GoogleMobileAds.Api
 	}
 }
 
+#pragma warning disable CS0067 // the events are never raised: maio never has an ad here
 public static class Maio
 {
 	public enum FailReason { Unknown }
