@@ -383,7 +383,7 @@ namespace UnityEngine
 		static IEnumerable<FieldInfo> Fields(Type t)
 		{
 			return t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-				.Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized);
+				.Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)));
 		}
 		public static string ToJson(object obj)
 		{
