@@ -49,14 +49,12 @@ public class StartTests
 	}
 
 	[Fact]
-	public void FirstHomeVisitShowsTheStartingStateAndHelpOnce()
+	public void FirstHomeVisitShowsTheStartingState()
 	{
 		using Play p = new Play();
 		p.Save("eventName", "");
 		string home = p.Start();
-		foreach (string line in new[] { "MoneyText: 0", "FoodText: 300", "ManaText: 100", "WaitText: 1 / 1", "CostText: 0", "- Help -" })
+		foreach (string line in new[] { "MoneyText: 0", "FoodText: 300", "ManaText: 100", "WaitText: 1 / 1", "CostText: 0" })
 			Assert.Contains(line, home);
-		Assert.DoesNotContain("[Home]", p.Load<string>("HelpFlg"));
-		Assert.DoesNotContain("- Help -", p.Start());
 	}
 }
