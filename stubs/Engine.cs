@@ -285,7 +285,7 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
 		{
-			Coroutine co = new Coroutine { owner = owner, routine = routine, method = method };
+			Coroutine co = new Coroutine { owner = owner, method = method };
 			if (!owner.gameObject.activeInHierarchy)
 			{
 				errors.Add("Coroutine '" + method + "' couldn't be started because the game object '" + owner.name + "' is inactive!");
@@ -296,11 +296,6 @@ namespace UnityEngine
 			Step(co);
 			if (!co.done) coroutines.Add(co);
 			return co;
-		}
-
-		internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> which)
-		{
-			foreach (Coroutine c in coroutines) if (c.owner == owner && which(c)) c.done = true;
 		}
 
 		static void Step(Coroutine co)

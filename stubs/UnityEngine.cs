@@ -34,7 +34,6 @@ namespace UnityEngine
 		public override string ToString() { return name; }
 
 		public static void Destroy(Object obj) { Engine.Destroy(obj, false); }
-		public static void Destroy(Object obj, float t) { Engine.Destroy(obj, false); }
 		public static void DestroyImmediate(Object obj) { Engine.Destroy(obj, true); }
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -46,7 +45,6 @@ namespace UnityEngine
 		}
 
 		public static T Instantiate<T>(T original) where T : Object { return Engine.Copy(original, null); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return Engine.Copy(original, parent); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			T copy = Engine.Copy(original, null);
@@ -62,7 +60,6 @@ namespace UnityEngine
 		internal bool asset;
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -74,8 +71,6 @@ namespace UnityEngine
 
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public string tag { get; set; } = "Untagged";
-		public GameObject gameObject { get { return this; } }
 
 		public void SetActive(bool value)
 		{
@@ -112,7 +107,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
@@ -132,12 +126,10 @@ namespace UnityEngine
 		public Vector3 localPosition { get; set; }
 		public Vector3 position { get { return localPosition; } set { localPosition = value; } }
 		public Quaternion rotation { get; set; } = Quaternion.identity;
-		public Vector3 localScale { get; set; } = Vector3.one;
 
 		public Transform parent { get { return parentT; } set { SetParent(value); } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public int GetSiblingIndex() { return parentT != null ? parentT.children.IndexOf(this) : Engine.roots.IndexOf(gameObject); }
 		public void SetSiblingIndex(int index)
 		{
 			List<Transform> list = parentT != null ? parentT.children : null;
@@ -145,7 +137,6 @@ namespace UnityEngine
 			list.Remove(this);
 			list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
 		}
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -181,10 +172,6 @@ namespace UnityEngine
 	{
 		public Vector2 anchorMin { get; set; } = new Vector2(0.5f, 0.5f);
 		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
-		public Vector2 anchoredPosition { get; set; }
-		public Vector2 sizeDelta { get; set; }
-		public Vector2 offsetMin { get; set; }
-		public Vector2 offsetMax { get; set; }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -200,11 +187,6 @@ namespace UnityEngine
 			object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
 			return Engine.StartCoroutine(this, (IEnumerator)m.Invoke(this, args), methodName);
 		}
-		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c.method == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.routine == routine); }
-		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }
@@ -213,7 +195,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal string method;
-		internal IEnumerator routine;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal double waitUntil;
 		internal int resumeFrame;
@@ -231,23 +212,13 @@ namespace UnityEngine
 	{
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
-		public static Vector2 zero { get { return new Vector2(0, 0); } }
-		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
-		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 	}
 
 	public struct Vector3
 	{
 		public float x, y, z;
-		public Vector3(float x, float y) : this(x, y, 0) { }
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
-		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 	}
 
 	public struct Quaternion
@@ -262,13 +233,6 @@ namespace UnityEngine
 		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static Color white { get { return new Color(1, 1, 1); } }
-		public static Color black { get { return new Color(0, 0, 0); } }
-		public static Color red { get { return new Color(1, 0, 0); } }
-		public static Color green { get { return new Color(0, 1, 0); } }
-		public static Color blue { get { return new Color(0, 0, 1); } }
-		public static Color yellow { get { return new Color(1, 0.92f, 0.016f); } }
-		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 		public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
 		public static bool operator !=(Color x, Color y) { return !(x == y); }
 		public override bool Equals(object o) { return o is Color c && c == this; }
@@ -283,20 +247,14 @@ namespace UnityEngine
 	{
 		public float volume { get; set; } = 1f;
 		public AudioClip clip { get; set; } = new AudioClip { name = "clip" };
-		public bool loop { get; set; }
-		public float pitch { get; set; } = 1f;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void UnPause() { isPlaying = true; }
+		public void Play() { }
+		public void Pause() { }
 		public void PlayOneShot(AudioClip clip) { }
 	}
 
 	public class Animator : Behaviour
 	{
 		internal readonly Dictionary<string, int> ints = new Dictionary<string, int>();
-		public float speed { get; set; } = 1f;
 		public void SetInteger(string name, int value) { ints[name] = value; }
 	}
 
@@ -427,8 +385,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
-		public static bool HasKey(string key) { return Data.ContainsKey(key); }
-		public static void DeleteKey(string key) { Data.Remove(key); }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
