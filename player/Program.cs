@@ -68,6 +68,8 @@ public static class Program
 		if (words.Length == 0) throw new ArgumentException("tap needs a handler name.");
 		string[] name = words[0].Split('.');
 		string handler = name[name.Length - 1];
+		// The ad cancellation is what a completed store purchase calls; there is no store here.
+		if (handler == "BtnAdsConfAccept") throw new ArgumentException("There is no store here: the ad cancellation can't be bought, and nothing was bought.");
 		string[] args = words.Skip(1).ToArray();
 		List<(MonoBehaviour, MethodInfo)> found = new List<(MonoBehaviour, MethodInfo)>();
 		foreach (GameObject go in Engine.SceneObjects().Where(g => g.activeInHierarchy))

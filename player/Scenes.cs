@@ -37,9 +37,12 @@ public static class Scenes
 		Add<StateLocalize>("/Canvas/StatePanel");
 	}
 
-	static void Dropdown(string path, int options)
+	/// A sort Dropdown whose OnValueChanged calls the script's handler with the Dropdown, as its inspector entry does.
+	static void Dropdown(string path, int options, Action<Dropdown> changed)
 	{
-		Add<Dropdown>(path).options = Enumerable.Range(0, options).Select(i => new Dropdown.OptionData("")).ToList();
+		Dropdown dropdown = Add<Dropdown>(path);
+		dropdown.options = Enumerable.Range(0, options).Select(i => new Dropdown.OptionData("")).ToList();
+		dropdown.onValueChanged.AddListener(v => changed(dropdown));
 	}
 
 	public static void Register()
@@ -83,8 +86,9 @@ public static class Scenes
 			Wire("Guild_Home_Controller.charaList", Enumerable.Range(0, 11).Select(i => "/GuildHomeView/Chara" + i).ToArray());
 			Wire("Guild_Home_Controller.moveBtnList", "/Canvas/BtnBonus", "/Canvas/BtnForest", "/Canvas/BtnMine", "/Canvas/BtnTraining", "/Canvas/BtnLucky", "/Canvas/BtnGuildShop");
 			Panels("Guild_Home_Controller", "EndConfPanel", "AdsConfPanel", "AdsEndPanel", "LoadingPanel", "MaidPanel", "GuildInfoPanel", "ItemList", "HelpPanel");
-			Dropdown("/Canvas/ItemList/DbSort", 5);
-			Add<Button>("/Canvas/BtnBonus").onClick.AddListener(Add<Guild_Home_Controller>("/Guild_Home_Controller").BtnBonus);
+			Guild_Home_Controller home = Add<Guild_Home_Controller>("/Guild_Home_Controller");
+			Dropdown("/Canvas/ItemList/DbSort", 5, home.DdChange);
+			Add<Button>("/Canvas/BtnBonus").onClick.AddListener(home.BtnBonus);
 			Add<MaioController>("/Guild_Home_Controller");
 			Audio("/Guild_Home_Controller", 2);
 		};
@@ -159,8 +163,7 @@ public static class Scenes
 		{
 			Bar();
 			Panels("ShopPawnController", "ConfPanel");
-			Dropdown("/Canvas/PawnList/DbSort", 3);
-			Add<ShopPawnController>("/ShopPawnController");
+			Dropdown("/Canvas/PawnList/DbSort", 3, Add<ShopPawnController>("/ShopPawnController").DdSortChange);
 			Audio("/ShopPawnController", 1);
 		};
 
@@ -217,9 +220,8 @@ public static class Scenes
 			foreach (string field in new[] { "BtnBack", "BtnSort", "DbSort" })
 				Wire("GuildShopController." + field, "/Canvas/ShelfList/" + field);
 			Panels("GuildShopController", "SalePanel", "ConfPanel", "LevelConfPanel", "BtnReplenish", "BtnLevelup");
-			Dropdown("/Canvas/ShelfList/DbSort", 3);
 			Add<Text>("/Canvas/LevelConfPanel/Window/Price").text = "10,000";
-			Add<GuildShopController>("/GuildShopController");
+			Dropdown("/Canvas/ShelfList/DbSort", 3, Add<GuildShopController>("/GuildShopController").DdSortChange);
 			Audio("/GuildShopController", 3);
 			Audio("/Main Camera", 1);
 		};
@@ -259,7 +261,8 @@ public static class Scenes
 			Slider slider = Add<Slider>("/Canvas/SoundPanel/Slider");
 			slider.maxValue = 5;
 			slider.wholeNumbers = true;
-			Add<SystemController>("/SystemController");
+			SystemController system = Add<SystemController>("/SystemController");
+			slider.onValueChanged.AddListener(v => system.MoveSlider());
 			Audio("/SystemController", 1);
 		};
 	}

@@ -14,6 +14,15 @@ namespace UnityEngine.Events
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
 	}
+
+	public delegate void UnityAction<T0>(T0 arg0);
+
+	public class UnityEvent<T0>
+	{
+		readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
+		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
+		public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0); }
+	}
 }
 
 namespace UnityEngine.UI
@@ -62,10 +71,13 @@ namespace UnityEngine.UI
 		public float minValue { get; set; }
 		public float maxValue { get; set; } = 1f;
 		public bool wholeNumbers { get; set; }
+		public class SliderEvent : UnityEvent<float> { }
+		public SliderEvent onValueChanged { get; set; } = new SliderEvent();
+		/// Changing it calls onValueChanged, as in Unity.
 		public float value
 		{
 			get { return v; }
-			set { v = System.Math.Max(minValue, System.Math.Min(maxValue, wholeNumbers ? (float)System.Math.Round(value) : value)); }
+			set { float old = v; v = System.Math.Max(minValue, System.Math.Min(maxValue, wholeNumbers ? (float)System.Math.Round(value) : value)); if (v != old) onValueChanged.Invoke(v); }
 		}
 	}
 
@@ -78,12 +90,14 @@ namespace UnityEngine.UI
 			public OptionData(string text) { this.text = text; }
 		}
 		public List<OptionData> options { get; set; } = new List<OptionData>();
+		public class DropdownEvent : UnityEvent<int> { }
+		public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
 		int v;
-		/// Changing it refreshes the caption (the template's child "Label"), as Unity's RefreshShownValue does.
+		/// Changing it refreshes the caption (the template's child "Label"), as Unity's RefreshShownValue does, and calls onValueChanged.
 		public int value
 		{
 			get { return v; }
-			set { if (v == value) return; v = value; Transform label = transform.children.Find(c => c.gameObject.name == "Label" && !c.destroyed); if (label != null && v < options.Count) label.gameObject.GetComponent<Text>().text = options[v].text; }
+			set { if (v == value) return; v = value; Transform label = transform.children.Find(c => c.gameObject.name == "Label" && !c.destroyed); if (label != null && v < options.Count) label.gameObject.GetComponent<Text>().text = options[v].text; onValueChanged.Invoke(v); }
 		}
 	}
 }

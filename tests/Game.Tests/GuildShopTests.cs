@@ -53,8 +53,7 @@ public class GuildShopTests
 		using Play p = Shop();
 		Assert.Equal("001,002,010,030", Rows(p.Do("tap BtnSelectShelf 0")));
 		Assert.Equal("030,010,002,001", Rows(p.Do("tap BtnSortFlg")));
-		p.Do("set /Canvas/ShelfList/DbSort 2");
-		Assert.Equal("010,001,002,030", Rows(p.Do("tap DdSortChange /Canvas/ShelfList/DbSort")));
+		Assert.Equal("010,001,002,030", Rows(p.Do("set /Canvas/ShelfList/DbSort 2")));
 		Assert.Contains("DbSort/Label: Number of items owned", p.Screen);
 	}
 

@@ -40,7 +40,7 @@ public class HomeTests
 		string s = p.Do("tap BtnItemList");
 		Shows(s, "ItemNode001/Icon/Text: 3", "ItemNode001/Name: Healing herb");
 		Assert.DoesNotContain("ItemNode022", s);
-		s = p.Do("set /Canvas/ItemList/DbSort 2", "tap DdChange /Canvas/ItemList/DbSort");
+		s = p.Do("set /Canvas/ItemList/DbSort 2");
 		Shows(s, "ItemNode022/Icon/Text: 7", "ItemNode024/Icon/Text: 2");
 		Assert.DoesNotContain("ItemNode001", s);
 		Assert.DoesNotContain("ItemList/ListTitle", p.Do("tap BtnItemListClose"));

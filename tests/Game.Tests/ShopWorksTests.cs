@@ -71,7 +71,7 @@ public class ShopWorksTests
 	public void PawnShopSortsTicksAndSellsTheTickedItems()
 	{
 		using Play p = Guild();
-		p.Do("tap BtnShopPawn", "set /Canvas/PawnList/DbSort 2", "tap DdSortChange /Canvas/PawnList/DbSort");
+		p.Do("tap BtnShopPawn", "set /Canvas/PawnList/DbSort 2");
 		string s = p.Screen;
 		Assert.True(s.IndexOf(Pawn + "PawnNode079") < s.IndexOf(Pawn + "PawnNode045") && s.IndexOf(Pawn + "PawnNode037") < s.IndexOf(Pawn + "PawnNode030"));
 		s = p.Do("tap BtnSortFlg");

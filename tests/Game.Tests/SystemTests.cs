@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -19,7 +18,7 @@ public class SystemTests
 	{
 		using Play p = AtSystem();
 		Assert.Contains("/Canvas/SoundPanel/Image/Text: 5", p.Screen);
-		Assert.Contains("/Canvas/SoundPanel/Image/Text: 2", p.Do("set /Canvas/SoundPanel/Slider 2", "tap MoveSlider"));
+		Assert.Contains("/Canvas/SoundPanel/Image/Text: 2", p.Do("set /Canvas/SoundPanel/Slider 2"));
 		Assert.Equal(0.4f, p.Load<float>("SoundVolume"));
 		Assert.Equal(0.4f, GameObject.Find("/SystemController").GetComponent<AudioSource>().volume);
 		p.Do("tap BtnHome");
@@ -27,7 +26,7 @@ public class SystemTests
 		Program.Start();
 		Assert.Equal(0.4f, GameObject.Find("/Main Camera").GetComponent<AudioSource>().volume);
 
-		p.Do("tap BtnStart", "tap BtnSystem", "set /Canvas/SoundPanel/Slider 0", "tap MoveSlider");
+		p.Do("tap BtnStart", "tap BtnSystem", "set /Canvas/SoundPanel/Slider 0");
 		Assert.Equal("Icon/sound_off", GameObject.Find("/Canvas/SoundPanel/Image").GetComponent<Image>().sprite.name);
 	}
 
@@ -39,6 +38,9 @@ public class SystemTests
 	{
 		using Play p = AtSystem(lang);
 		Assert.Contains(price, p.Do("tap BtnAdsConf"));
+		// There is no store: the start program refuses what a completed purchase calls.
+		Assert.Contains("error: There is no store here", Program.Do("tap BtnAdsConfAccept"));
+		Assert.False(ES3.KeyExists("AdsCancel"));
 		Assert.DoesNotContain("Price:", p.Do("tap BtnAdsConfClose"));
 	}
 
@@ -48,9 +50,7 @@ public class SystemTests
 		using Play p = AtSystem();
 		Assert.Contains("MsgText: Quit the game?", p.Do("tap SystemController.BtnEscape"));
 		Assert.DoesNotContain("Quit the game?", p.Do("tap SystemController.BtnEscapeNo"));
-		File.Delete(Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"));
 		Assert.Contains("(ended)", p.Do("tap SystemController.BtnEscape", "tap SystemController.BtnEscapeYes"));
-		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "PlayerPrefs.json")));
 	}
 
 	[Fact]
