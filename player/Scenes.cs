@@ -89,6 +89,7 @@ public static class Scenes
 			Guild_Home_Controller home = Add<Guild_Home_Controller>("/Guild_Home_Controller");
 			Dropdown("/Canvas/ItemList/DbSort", 5, home.DdChange);
 			Add<Button>("/Canvas/BtnBonus").onClick.AddListener(home.BtnBonus);
+			Add<Text>("/Canvas/BtnGuildShop/Text").text = "Guild shop";
 			Add<MaioController>("/Guild_Home_Controller");
 			Audio("/Guild_Home_Controller", 2);
 		};

@@ -546,6 +546,8 @@ public class ShopGeneralController : MonoBehaviour {
                 // PlayerPrefs.
                 DataSto.food += SelectCnt;
                 ES3.Save<int> ("food", DataSto.food);
+                Text FoodText = GameObject.Find ("/Canvas/StatePanel/FoodPanel/FoodText").GetComponent<Text> ();
+                FoodText.text = DataSto.food.ToString ();
 
                 FoodStock -= SelectCnt;
                 Text ItemName_200 = GameObject.Find ("/Canvas/ItemList/Scroll View/Viewport/Content/FoodNode/Name").GetComponent<Text> ();

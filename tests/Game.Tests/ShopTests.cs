@@ -79,6 +79,7 @@ public class ShopTests
 		Assert.Equal(1997000 - 16000 - 150000 - 500000 - 1000000, p.Load<int>("money"));
 		Assert.DoesNotContain(Build + "BuildNode3/Name", p.Screen);
 		Assert.Contains("A training room has been added", p.Do("tap BtnHome", "wait 1"));
+		Assert.Contains("/Canvas/BtnGuildShop/Text: Guild shop", p.Screen);
 	}
 
 	[Fact]
@@ -111,6 +112,7 @@ public class ShopTests
 		p.Do("tap BtnItemAccept");
 		Assert.Contains(Items + "FoodNode/Name: Food [Stock:293]", p.Screen);
 		Assert.Equal(507, p.Load<int>("food"));
+		Assert.Contains("FoodPanel/FoodText: 507", p.Screen);
 		p.Do("tap BtnItemSelect 1", "tap BtnPlus", "tap BtnItemAccept");
 		Assert.Contains(Items + "ItemNode1/Icon/Text: 2", p.Screen);
 		Assert.Equal(2, p.Load<List<int>>("ItemList")[1]);
