@@ -48,8 +48,8 @@ public class DayEndController : MonoBehaviour
 			DataSto.FirstFormFlg += "S01";
 		}
 
-		report = Msg("経過日数：" + DataSto.Total_Day.ToString() + "日", "Elapsed days : " + DataSto.Total_Day.ToString()) + "\n";
-		report += Msg("消費食料：", "Consumed food : ") + cost.ToString() + "\n";
+		report = GetTextLanguage("経過日数：" + DataSto.Total_Day.ToString() + "日", "Elapsed days : " + DataSto.Total_Day.ToString()) + "\n";
+		report += GetTextLanguage("消費食料：", "Consumed food : ") + cost.ToString() + "\n";
 
 		// The wishes of the statue count for this day only.
 		int lucky = DataSto.LuckyFlg;
@@ -99,12 +99,19 @@ public class DayEndController : MonoBehaviour
 		//ボーナスクエスト：50 → 51 → 52 → 50
 		if(bonusRun)
 		{
-			DataSto.QuestBonusNo = DataSto.QuestBonusNo >= 52 ? 50 : DataSto.QuestBonusNo + 1;
+			if(DataSto.QuestBonusNo >= 52)
+			{
+				DataSto.QuestBonusNo = 50;
+			}
+			else
+			{
+				DataSto.QuestBonusNo++;
+			}
 			DataSto.QuestBonusCnt = 100;
 		}
 		if(DataSto.QuestBonusCnt > 0)
 		{
-			DataSto.QuestBonusCnt = System.Math.Max(0, DataSto.QuestBonusCnt - regularKill);
+			DataSto.QuestBonusCnt = Mathf.Max(0, DataSto.QuestBonusCnt - regularKill);
 			if(DataSto.QuestBonusCnt == 0)
 			{
 				DataSto.FirstFormFlg += "S" + DataSto.QuestBonusNo.ToString("00");
@@ -138,9 +145,29 @@ public class DayEndController : MonoBehaviour
 	}
 
 	// 日本語・英語の切替
-	private string Msg(string jp, string en)
+	private string GetTextLanguage(string text1, string text2)
 	{
-		return DataSto.language == "Japanese" ? jp : en;
+		if(DataSto.language == "Japanese")
+		{
+			return text1;
+		}
+		else
+		{
+			return text2;
+		}
+	}
+
+	// 成功・失敗の表示
+	private string GetResultText(bool success)
+	{
+		if(success)
+		{
+			return GetTextLanguage("成功！", "Success!!");
+		}
+		else
+		{
+			return GetTextLanguage("失敗！", "Failure!!");
+		}
 	}
 
 	/// <summary>
@@ -189,7 +216,12 @@ public class DayEndController : MonoBehaviour
 		{
 			cnt++;
 		}
-		string name = DataSto.GetDropItemName(quest < 50 ? quest * 10 + Random.Range(1, cnt + 1) : quest * 10);
+		int dropNo = quest * 10;
+		if(quest < 50)
+		{
+			dropNo = quest * 10 + Random.Range(1, cnt + 1);
+		}
+		string name = DataSto.GetDropItemName(dropNo);
 		for(int i = 1; i <= 201 && name != string.Empty; i++)
 		{
 			if(DataSto.GetItemName(i) == name)
@@ -206,7 +238,7 @@ public class DayEndController : MonoBehaviour
 	/// </summary>
 	private void HitUnit(Unit u, StrongestGuildClass.Monster mon)
 	{
-		u.hp -= System.Math.Max(1, mon.atk - u.def / 2);
+		u.hp -= Mathf.Max(1, mon.atk - u.def / 2);
 		if(u.hp <= 0 || u.hp * 10 >= u.maxHp * 3 || u.heal >= 3)
 		{
 			return;
@@ -217,7 +249,7 @@ public class DayEndController : MonoBehaviour
 			{
 				DataSto.ItemList[item]--;
 				u.heal++;
-				u.hp = System.Math.Min(u.maxHp, u.hp + HealPoint[item]);
+				u.hp = Mathf.Min(u.maxHp, u.hp + HealPoint[item]);
 				return;
 			}
 		}
@@ -232,7 +264,7 @@ public class DayEndController : MonoBehaviour
 		{
 			if(turn)
 			{
-				monHp -= System.Math.Max(1, u.atk - mon.def / 2);
+				monHp -= Mathf.Max(1, u.atk - mon.def / 2);
 			}
 			else
 			{
@@ -252,6 +284,12 @@ public class DayEndController : MonoBehaviour
 	{
 		bool regular = quest < 50;
 		int exp = 0;
+		// 通常は30%（ラッキーで2倍）、ボーナスは毎回
+		int dropRate = 30;
+		if(lucky % 4 > 1)
+		{
+			dropRate = 60;
+		}
 		List<int> drops = new List<int>();
 		for(int n = 0; n < 3 && u.hp > 0; n++)
 		{
@@ -269,53 +307,71 @@ public class DayEndController : MonoBehaviour
 			{
 				u.kill++;
 				exp += mon.exp;
-				// 通常は30%（ラッキーで2倍）、ボーナスは毎回
-				if(regular == false || Random.Range(0, 100) < (lucky % 4 > 1 ? 60 : 30))
+				if(regular == false || Random.Range(0, 100) < dropRate)
 				{
 					drops.Add(RandomDrop(quest));
 				}
 			}
 		}
-		drops.RemoveAll(d => d == 0);
+		for(int i = drops.Count - 1; i >= 0; i--)
+		{
+			if(drops[i] == 0)
+			{
+				drops.RemoveAt(i);
+			}
+		}
 		bool success = u.hp > 0;
 		if(regular && lucky > 3)
 		{
 			exp *= 2;
 		}
 
-		report += "\n" + u.md.name + Msg("：", " : ") + DataSto.GetQuestName(quest) + " " + Msg(success ? "成功！" : "失敗！", success ? "Success!!" : "Failure!!") + "\n";
-		report += Msg("討伐数：", "Defeated : ") + u.kill.ToString() + "\n";
+		report += "\n" + u.md.name + GetTextLanguage("：", " : ") + DataSto.GetQuestName(quest) + " " + GetResultText(success) + "\n";
+		report += GetTextLanguage("討伐数：", "Defeated : ") + u.kill.ToString() + "\n";
 		AddExp(u, exp);
 
 		if(success)
 		{
 			if(regular)
 			{
-				int reward = DataSto.GetQuestReward(quest) * (lucky % 2 == 1 ? 2 : 1);
+				int reward = DataSto.GetQuestReward(quest);
+				if(lucky % 2 == 1)
+				{
+					reward *= 2;
+				}
 				DataSto.money += reward;
 				DataSto.Total_Reward += reward;
 				DataSto.QuestClearList[quest - 1]++;
-				report += Msg("クエスト報酬：", "Reward : ") + reward.ToString("N0") + "G\n";
+				report += GetTextLanguage("クエスト報酬：", "Reward : ") + reward.ToString("N0") + "G\n";
 			}
 			foreach(int d in drops)
 			{
 				if(d == 201)
 				{
-					DataSto.mana = System.Math.Min(9999, DataSto.mana + 1);
+					DataSto.mana = Mathf.Min(9999, DataSto.mana + 1);
 				}
 				else
 				{
-					DataSto.ItemList[d] = System.Math.Min(99999, DataSto.ItemList[d] + 1);
+					DataSto.ItemList[d] = Mathf.Min(99999, DataSto.ItemList[d] + 1);
 				}
 			}
 			if(drops.Count > 0)
 			{
-				report += Msg("アイテム：", "Items : ") + string.Join(", ", drops.ConvertAll(d => DataSto.GetItemName(d))) + "\n";
+				string names = string.Empty;
+				for(int i = 0; i < drops.Count; i++)
+				{
+					if(i > 0)
+					{
+						names += ", ";
+					}
+					names += DataSto.GetItemName(drops[i]);
+				}
+				report += GetTextLanguage("アイテム：", "Items : ") + names + "\n";
 			}
 		}
 		else if(drops.Count > 0)
 		{
-			report += Msg("クエスト中に拾ったアイテムはすべて失います。", "All items picked up are lost.") + "\n";
+			report += GetTextLanguage("クエスト中に拾ったアイテムはすべて失います。", "All items picked up are lost.") + "\n";
 		}
 	}
 
@@ -331,34 +387,45 @@ public class DayEndController : MonoBehaviour
 		int bossHp = boss.hp;
 		bool win = false;
 		party.Sort((a, b) => b.spd - a.spd);
-		int bossAt = party.FindAll(x => x.spd >= boss.spd).Count;
-		for(int round = 0; round < 30 && win == false && party.Exists(x => x.hp > 0); round++)
+		int bossAt = 0;
+		foreach(Unit u in party)
+		{
+			if(u.spd >= boss.spd)
+			{
+				bossAt++;
+			}
+		}
+		for(int round = 0; round < 30 && win == false && GetAlive(party).Count > 0; round++)
 		{
 			for(int i = 0; i <= party.Count && win == false; i++)
 			{
-				List<Unit> alive = party.FindAll(x => x.hp > 0);
+				List<Unit> alive = GetAlive(party);
 				if(i == bossAt && alive.Count > 0)
 				{
 					HitUnit(alive[Random.Range(0, alive.Count)], boss);
 				}
 				if(i < party.Count && party[i].hp > 0)
 				{
-					bossHp -= System.Math.Max(1, party[i].atk - boss.def / 2);
+					bossHp -= Mathf.Max(1, party[i].atk - boss.def / 2);
 					win = bossHp <= 0;
 				}
 			}
 		}
 
-		report += "\n" + Msg("ボス：", "Boss : ") + boss.name + " " + Msg(win ? "成功！" : "失敗！", win ? "Success!!" : "Failure!!") + "\n";
+		report += "\n" + GetTextLanguage("ボス：", "Boss : ") + boss.name + " " + GetResultText(win) + "\n";
 		if(win == false)
 		{
 			return;
 		}
 		int b = DataSto.QuestBoss;
 		DataSto.QuestBossMax = b;
-		DataSto.QuestListMax = System.Math.Min(b + 1, 23);
+		DataSto.QuestListMax = Mathf.Min(b + 1, 23);
 		DataSto.QuestBoss = 0;
-		DataSto.FirstFormFlg += "Q" + b.ToString("00") + (b == 3 ? "S02" : string.Empty);
+		DataSto.FirstFormFlg += "Q" + b.ToString("00");
+		if(b == 3)
+		{
+			DataSto.FirstFormFlg += "S02";
+		}
 		if(b == 1 || b == 2 || b == 3 || b == 6 || b == 12 || b == 18 || b == 23)
 		{
 			DataSto.eventName = "Quest" + b.ToString("00");
@@ -372,6 +439,20 @@ public class DayEndController : MonoBehaviour
 			DataSto.Guild_Member_State[u.index] = 0;
 			ES3.Save<string>("MemberData" + DataSto.Guild_Member_ID[u.index].ToString(), JsonUtility.ToJson(u.md));
 		}
+	}
+
+	// 生きているメンバー
+	private List<Unit> GetAlive(List<Unit> party)
+	{
+		List<Unit> alive = new List<Unit>();
+		foreach(Unit u in party)
+		{
+			if(u.hp > 0)
+			{
+				alive.Add(u);
+			}
+		}
+		return alive;
 	}
 
 	/// <summary>
@@ -391,10 +472,10 @@ public class DayEndController : MonoBehaviour
 		{
 			u.md.exp = 0;
 		}
-		report += Msg("経験値：", "EXP : ") + exp.ToString() + "\n";
+		report += GetTextLanguage("経験値：", "EXP : ") + exp.ToString() + "\n";
 		if(u.md.level > level)
 		{
-			report += Msg("レベルアップ！ Lv", "Level up!! Lv") + u.md.level.ToString() + "\n";
+			report += GetTextLanguage("レベルアップ！ Lv", "Level up!! Lv") + u.md.level.ToString() + "\n";
 		}
 	}
 }

@@ -471,7 +471,7 @@ public class GuildShopController : MonoBehaviour
 				this.SelectItemMax -= this.ShopItemCnt[this.SelectShelf];
 			}
 			component3.text = this.SelectItemMax.ToString();
-			this.SelectItemCnt = Math.Max(this.ShopItemCnt[this.SelectShelf], 1);
+			this.SelectItemCnt = Mathf.Max(this.ShopItemCnt[this.SelectShelf], 1);
 		}
 		else
 		{

@@ -686,7 +686,10 @@ public class MemberController : MonoBehaviour
 		BreakConfPanel.SetActive(false);	//別れる確認パネル消す
 		ConfPanel.SetActive(false);			//確認パネル消す
 		// The list is made again, so every node's name and button carry its new list index.
-		for(int i = Content.childCount - 1; i >= 0; i--) DestroyImmediate(Content.GetChild(i).gameObject);
+		for(int i = Content.childCount - 1; i >= 0; i--)
+		{
+			DestroyImmediate(Content.GetChild(i).gameObject);
+		}
 		CreateMemberList();
 		
 		// After a removal, SelectNode goes back to 0 until the next BtnSelectChara call sets it.

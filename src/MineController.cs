@@ -85,11 +85,11 @@ public class MineController : MonoBehaviour {
 			}
 			Text PlaceText = PlaceList[i].transform.Find("Text").GetComponent<Text> ();
 			if (MineSeed[i] == 0) {
-				PlaceText.text = DataSto.language == "Japanese" ? "空き" : "Empty";
+				PlaceText.text = GetTextLanguage ("空き", "Empty");
 			} else if (DataSto.Total_Day > MineDay[i]) {
-				PlaceText.text = DataSto.GetItemName(MineSeed[i]) + (DataSto.language == "Japanese" ? "\n収穫できます" : "\nReady to harvest");
+				PlaceText.text = DataSto.GetItemName(MineSeed[i]) + GetTextLanguage ("\n収穫できます", "\nReady to harvest");
 			} else {
-				PlaceText.text = DataSto.GetItemName(MineSeed[i]) + (DataSto.language == "Japanese" ? "\n成長中" : "\nGrowing");
+				PlaceText.text = DataSto.GetItemName(MineSeed[i]) + GetTextLanguage ("\n成長中", "\nGrowing");
 			}
 		}
 	}
@@ -132,7 +132,11 @@ public class MineController : MonoBehaviour {
 				}
 			} else {
 				MineNo = 16 + (MineSeed[i] - 22) / 2 * 2 + UnityEngine.Random.Range(0, 2);
-				DataSto.ItemList[MineNo] += MineSeed[i] % 2 == 0 ? 3 : 6;
+				if (MineSeed[i] % 2 == 0) {
+					DataSto.ItemList[MineNo] += 3;
+				} else {
+					DataSto.ItemList[MineNo] += 6;
+				}
 				if (DataSto.ItemList[MineNo] > 99999) {
 					DataSto.ItemList[MineNo] = 99999;
 				}
@@ -216,5 +220,14 @@ public class MineController : MonoBehaviour {
 	}
 	public void BtnHelpClose () {
 		HelpPanel.SetActive (false);
+	}
+
+	// 日本語・英語の切替
+	private string GetTextLanguage (string text1, string text2) {
+		if (DataSto.language == "Japanese") {
+			return text1;
+		} else {
+			return text2;
+		}
 	}
 }

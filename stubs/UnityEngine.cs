@@ -320,6 +320,8 @@ namespace UnityEngine
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
+		public static int Max(int a, int b) { return Math.Max(a, b); }
+		public static int Min(int a, int b) { return Math.Min(a, b); }
 	}
 
 	public static class Random
