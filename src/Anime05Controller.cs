@@ -51,7 +51,7 @@ public class Anime05Controller : MonoBehaviour {
 					posCnt = 0;
 				}
 			}
-			moveTime = 2;
+			ModeSwitch();
 		}
 	}
 

@@ -277,7 +277,7 @@ public class DataStorage : MonoBehaviour
                 // Job 0 growth ignores the rank bonus. For every other job, each stat range widens
                 // upward by the same ra. For example, a job 5 member at rank 1 and level 3 gains
                 // two HP rolls of 6 to 10 each, 12 to 20 in total.
-                for (int i = 1; i < level; i++)
+                for (int i = 1; i < memberData.level; i++)
                 {
                     switch (memberData.job)
                     {

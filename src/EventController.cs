@@ -118,8 +118,8 @@ public class EventController : MonoBehaviour
     public void BtnTextWin()
     {
         // Tapping the text window does one of two things. If talkText is empty, the current line
-        // has finished typing, so the tap moves on to the next step. Otherwise it shows the whole
-        // line at once and clears talkText, which also tells the running TextWrite to stop.
+        // has finished typing, so the tap moves on to the next step. Otherwise it stops the running
+        // TextWrite, shows the whole line at once and clears talkText.
         if(talkText == string.Empty)
         {
             eventPoint++;
@@ -127,6 +127,7 @@ public class EventController : MonoBehaviour
         }
         else
         {
+            StopCoroutine ("TextWrite");
             MainText.text = talkText;
             talkText = string.Empty;
         }
@@ -931,9 +932,9 @@ public class EventController : MonoBehaviour
     //TextWrite
     IEnumerator TextWrite()
     {
-        // The length is read once at the start. Clearing talkText from outside is the only early
-        // exit, and the check inside the loop catches it before Substring could run past the new,
-        // shorter string.
+        // The length is read once at the start. A tap stops this coroutine (BtnTextWin) before the
+        // next line starts, so Substring never runs past a new, shorter string; an empty talkText
+        // also ends it.
         int max = talkText.Length;
         for (int i = 0; i < max; i ++)
         {

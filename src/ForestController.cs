@@ -50,8 +50,8 @@ public class ForestController : MonoBehaviour {
 	private bool AdsFoodFlg;
 	private float HarvestTime;
 	/// <summary>
-	/// 0 = idle, 1 = maio ad showing, 2 = maio callback arrived. Update applies the reward, so the
-	/// reward runs from the frame loop and not inside the SDK callback.
+	/// 0 = idle, 1 = maio ad showing, 2 = maio ad completed, -1 = skipped or failed. Update applies
+	/// the reward, so the reward runs from the frame loop and not inside the SDK callback.
 	/// </summary>
 	private int maioState;
 
@@ -317,20 +317,27 @@ public class ForestController : MonoBehaviour {
 				maioState = 0;
 				AdsFinished ();
 			} 
+		} else if (maioState < 0) {
+			// A skipped or failed ad grants nothing; only what BtnWatch set up is undone.
+			maioState = 0;
+			SoundBGM [0].Play ();
+			LoadingPanel.SetActive (false);
 		}
 	}
 
 	public void HandleOnFinishedAd (string zoneId, int playtime, bool skipped, string rewardParam)
 	{
-		// A skipped maio ad gives no reward and leaves maioState at 1.
+		// A skipped maio ad gives no reward and sets maioState to -1.
 		if ( ! skipped ) {
 			maioState = 2;
+		} else {
+			maioState = -1;
 		}
 	}
 	public void HandleOnFailed(string zoneId, Maio.FailReason reason)
 	{
-		// A failed maio show also sets the state that grants the harvest.
-		maioState = 2;
+		// A failed maio show grants nothing, as a skip does.
+		maioState = -1;
 
 	}
 
@@ -362,6 +369,7 @@ public class ForestController : MonoBehaviour {
 			foreach( Transform n in GameObject.Find ("/Canvas/PopFoodPanel").transform ) {
 				Destroy (n.gameObject);
 			}
+			PopFoodCnt = 0;
 		}
 	}
 
@@ -440,6 +448,7 @@ public class ForestController : MonoBehaviour {
 	public void BtnAdsFood () {
 		// Without ads the harvest starts immediately, with no confirmation or video.
 		if (DataSto.AdsCancel > 0) {
+			SoundBGM[0].Pause ();
 			AdsFinished();
 		} else {
 			AdsConfPanel.SetActive(true);
@@ -1164,8 +1173,12 @@ public class ForestController : MonoBehaviour {
 			AdsFinished();
 			break;
 		case ShowResult.Skipped:
+			SoundBGM [0].Play ();
+			LoadingPanel.SetActive (false);
 			break;
 		case ShowResult.Failed:
+			SoundBGM [0].Play ();
+			LoadingPanel.SetActive (false);
 			break;
 		}
 	}

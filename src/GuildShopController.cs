@@ -452,14 +452,10 @@ public class GuildShopController : MonoBehaviour
 		component4.text = this.DataSto.GetItemName(this.SelectItemNo);
 		component5.text = (this.DataSto.GetItemPrice(this.SelectItemNo) * 2).ToString("N0");
 		// Re-selecting the item already on this shelf counts both inventory and shelf stock as
-		// available, capped at 99999.
+		// available; what stays in the inventory is capped at 99999.
 		if (this.ShopItemList[this.SelectShelf] == this.SelectItemNo)
 		{
 			this.SelectItemMax = this.DataSto.ItemList[this.SelectItemNo] + this.ShopItemCnt[this.SelectShelf];
-			if (this.SelectItemMax > 99999)
-			{
-				this.SelectItemMax = 99999;
-			}
 			// A shelf holding this item with zero left starts the dialog at a count of 1, taking
 			// one unit from the inventory side; the shelf itself changes only on accept.
 			if (this.ShopItemCnt[this.SelectShelf] == 0)
@@ -469,6 +465,10 @@ public class GuildShopController : MonoBehaviour
 			else
 			{
 				this.SelectItemMax -= this.ShopItemCnt[this.SelectShelf];
+			}
+			if (this.SelectItemMax > 99999)
+			{
+				this.SelectItemMax = 99999;
 			}
 			component3.text = this.SelectItemMax.ToString();
 			this.SelectItemCnt = Mathf.Max(this.ShopItemCnt[this.SelectShelf], 1);

@@ -96,7 +96,7 @@ public class Guild_Home_Controller : MonoBehaviour {
 	void Start () {
 
         // 0 means no maio ad is pending. BtnWatch sets 1 while an ad plays, and the handlers set
-        // 2, which Update consumes.
+        // 2 for a completed view, which Update consumes, or -1 for a skipped or failed one.
         maioState = 0;
         // The maio handlers are registered only when ads are enabled. OnDestroy removes them in
         // either case, and removing a handler that was never added is a no-op for C# events.
@@ -344,6 +344,11 @@ public class Guild_Home_Controller : MonoBehaviour {
             // Reset before granting so the same callback cannot pay out twice on following frames.
             maioState = 0;
             AdsFinished();
+        } else if (maioState < 0) {
+            // A skipped or failed ad grants nothing; only what BtnWatch set up is undone.
+            maioState = 0;
+            SoundBGM [0].Play ();
+            LoadingPanel.SetActive(false);
         }
     }
 
@@ -353,13 +358,15 @@ public class Guild_Home_Controller : MonoBehaviour {
         // maioState reaches 2.
         if (skipped != true) {
             maioState = 2;
+        } else {
+            maioState = -1;
         }
     }
 
     // Maio動画広告失敗時ハンドラ
     public void HandleOnFailed(string zoneId, Maio.FailReason reason) {
-        // This also sets the state that Update turns into AdsFinished.
-        maioState = 2;
+        // A failure grants nothing, as a skip does.
+        maioState = -1;
     }
 
 	// ポーズ時
@@ -1030,8 +1037,12 @@ public class Guild_Home_Controller : MonoBehaviour {
 			AdsFinished ();
 			break;
 		case ShowResult.Skipped:
+			SoundBGM [0].Play ();
+			LoadingPanel.SetActive(false);
 			break;
 		case ShowResult.Failed:
+			SoundBGM [0].Play ();
+			LoadingPanel.SetActive(false);
 			break;
 		}
 	}

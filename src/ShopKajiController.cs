@@ -334,6 +334,12 @@ public class ShopKajiController : MonoBehaviour
     /// </summary>
     public void BtnSelectConf(int ind)
     {
+		// While kajiEffect runs the panel stays shut, since the effect redraws it with the
+		// upgraded member's level and costs when its wait ends.
+		if (!kajiFlg)
+		{
+			return;
+		}
 		ConfPanel.SetActive(true);
 		Text textMsgTitle = GameObject.Find("/Canvas/ConfPanel/Window/MsgTitle").GetComponent<Text>();
 		Image weaponIcon = GameObject.Find("/Canvas/ConfPanel/Window/BtnWeapon/Icon").GetComponent<Image>();
@@ -355,8 +361,8 @@ public class ShopKajiController : MonoBehaviour
 		Image armorItemIcon3 = GameObject.Find("/Canvas/ConfPanel/Window/BtnArmor/Image3").GetComponent<Image>();
 		Text armorItemName3 = GameObject.Find("/Canvas/ConfPanel/Window/BtnArmor/ItemName3").GetComponent<Text>();
 		SelectNode = ind;
-		// Reopening the panel clears the busy flag, so it must not be called while kajiEffect is
-		// still running.
+		// The check at the top keeps this from clearing the busy flag while kajiEffect is still
+		// running.
 		kajiFlg = true;
 		if (ES3.KeyExists("MemberData" + DataSto.Guild_Member_ID[ind].ToString()))
 		{

@@ -283,6 +283,12 @@ namespace UnityEngine
 			errors.Add(e.GetType().Name + ": " + e.Message + " " + where.Trim());
 		}
 
+		/// Stops the owner's coroutines that were started by this method name.
+		internal static void StopCoroutine(MonoBehaviour owner, string method)
+		{
+			foreach (Coroutine co in coroutines) if (co.owner == owner && co.method == method) co.done = true;
+		}
+
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
 		{
 			Coroutine co = new Coroutine { owner = owner, method = method };

@@ -179,6 +179,7 @@ namespace UnityEngine
 		internal bool awoken, started;
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+		public void StopCoroutine(string methodName) { Engine.StopCoroutine(this, methodName); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
 			MethodInfo m = GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)

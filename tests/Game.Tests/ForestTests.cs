@@ -65,6 +65,23 @@ public class ForestTests
 	}
 
 	[Fact]
+	public void HarvestAdThatFailsOrIsSkippedGivesNoHarvestAndEndsTheLoading()
+	{
+		using Play p = Forest();
+		ForestController forest = GameObject.Find("/ForestController").GetComponent<ForestController>();
+		// As BtnWatch leaves it while a maio video plays.
+		forest.LoadingPanel.SetActive(true);
+		forest.HandleOnFailed("zone", Maio.FailReason.Unknown);
+		p.Do("wait 1");
+		Assert.False(GameObject.Find("/Anime04").GetComponent<Anime04Controller>().AdsMode);
+		Assert.False(forest.LoadingPanel.activeSelf);
+		forest.LoadingPanel.SetActive(true);
+		forest.HandleOnFinishedAd("zone", 5, true, "");
+		p.Do("wait 1");
+		Assert.False(forest.LoadingPanel.activeSelf);
+	}
+
+	[Fact]
 	public void LevellingPaysMoneyAndBreathAndRefusesWhenShort()
 	{
 		using Play p = Forest();

@@ -141,5 +141,11 @@ public class GuildShopTests
 			Assert.Equal(new List<int> { 1, 99999 }, p.Load<List<int>>("ShopItemCnt"));
 			Assert.Equal(11, p.Load<List<int>>("ItemList")[10]);
 		}
+		// Reopening a shelf whose stock and inventory pass 99999, then accepting unchanged, keeps every owned unit.
+		using (Play p = Shop(shelves: new[] { 10, 0 }, counts: new[] { 99990, 0 }))
+		{
+			p.Do("tap BtnSelectShelf 0", "click " + Content + "ItemNode010", "tap BtnConfAccept");
+			Assert.Equal(20, p.Load<List<int>>("ItemList")[10]);
+		}
 	}
 }

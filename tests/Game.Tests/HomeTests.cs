@@ -77,6 +77,25 @@ public class HomeTests
 	}
 
 	[Fact]
+	public void TreasureChestAdThatFailsOrIsSkippedGivesNothingAndEndsTheLoading()
+	{
+		using Play p = Home();
+		p.Pref("BonusDate_Home", Chest(31));
+		p.Start();
+		Guild_Home_Controller home = GameObject.Find("/Guild_Home_Controller").GetComponent<Guild_Home_Controller>();
+		// As BtnWatch leaves it while a maio video plays.
+		home.LoadingPanel.SetActive(true);
+		home.HandleOnFailed("zone", Maio.FailReason.Unknown);
+		Shows(p.Do("wait 1"), "FoodPanel/FoodText: 300", "[click] /Canvas/BtnBonus");
+		Assert.DoesNotContain("AdsEndPanel", p.Screen);
+		Assert.False(home.LoadingPanel.activeSelf);
+		home.LoadingPanel.SetActive(true);
+		home.HandleOnFinishedAd("zone", 5, true, "");
+		Assert.DoesNotContain("AdsEndPanel", p.Do("wait 1"));
+		Assert.False(home.LoadingPanel.activeSelf);
+	}
+
+	[Fact]
 	public void TreasureChestStaysHiddenUnderHalfAnHour()
 	{
 		using Play p = Home();

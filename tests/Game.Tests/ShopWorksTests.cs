@@ -47,12 +47,15 @@ public class ShopWorksTests
 		Assert.Contains("MoneyPanel/PopAddText(Clone)/Text: -400", p.Screen);
 		Assert.Contains("MoneyPanel/MoneyText: 4,600", p.Screen);
 		Assert.Contains("BtnWeapon/ItemName3: 1,200", p.Screen);
-		// Closing the dialog while the effect runs leaves no error behind.
-		p.Do("tap BtnConfAccept 1", "tap BtnConfClose", "wait 2");
+		// Closing the dialog while the effect runs leaves no error behind, and no other member's panel opens until it ends.
+		p.Do("tap BtnConfAccept 1", "tap BtnConfClose", "click " + Kaji + "CharaNode01");
+		Assert.DoesNotContain("BtnWeapon/Icon/Text", p.Screen);
+		p.Do("wait 2");
 		Assert.Contains(Kaji + "CharaNode00/Equip2/Text: Lv2", p.Screen);
 		Assert.Equal((2, 2), (Saved(p, 0).weapon, Saved(p, 0).armor));
 		Assert.Equal(4000, p.Load<int>("money"));
 		Assert.Equal(15, p.Load<List<int>>("ItemList")[16]);
+		Assert.Contains("BtnWeapon/Icon/Text: Lv4", p.Do("click " + Kaji + "CharaNode01"));
 	}
 
 	[Fact]

@@ -40,6 +40,18 @@ public class StartTests
 	}
 
 	[Fact]
+	public void TwoTapsInOneFrameShowTheLineThenTypeTheNextOneWhole()
+	{
+		using Play p = new Play();
+		p.Start();
+		p.Do("wait 1");
+		EventController story = GameObject.Find("/EventController").GetComponent<EventController>();
+		story.BtnTextWin();
+		story.BtnTextWin();
+		Assert.Contains("MainText: Bruno : / I am the guild master Bruno. / We welcome you! Please think that this is your house!", p.Do("wait 10"));
+	}
+
+	[Fact]
 	public void JapaneseDeviceGetsTheJapaneseStory()
 	{
 		using Play p = new Play("ja_JP.UTF-8");
