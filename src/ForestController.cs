@@ -1173,9 +1173,6 @@ public class ForestController : MonoBehaviour {
 			AdsFinished();
 			break;
 		case ShowResult.Skipped:
-			SoundBGM [0].Play ();
-			LoadingPanel.SetActive (false);
-			break;
 		case ShowResult.Failed:
 			SoundBGM [0].Play ();
 			LoadingPanel.SetActive (false);

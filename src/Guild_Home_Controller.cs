@@ -1037,9 +1037,6 @@ public class Guild_Home_Controller : MonoBehaviour {
 			AdsFinished ();
 			break;
 		case ShowResult.Skipped:
-			SoundBGM [0].Play ();
-			LoadingPanel.SetActive(false);
-			break;
 		case ShowResult.Failed:
 			SoundBGM [0].Play ();
 			LoadingPanel.SetActive(false);
