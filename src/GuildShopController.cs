@@ -69,9 +69,9 @@ public class GuildShopController : MonoBehaviour
 	{
 		this.DataSto = GameObject.Find("DataStorage").GetComponent<DataStorage>();
 		this.SoundBGM = base.GetComponents<AudioSource>();
-		RectTransform component = GameObject.Find("/Canvas/ShelfList/Scroll View/Viewport").GetComponent<RectTransform>();
-		component.anchorMin = new Vector2(0f, 0f);
-		component.anchorMax = new Vector2(1f, 1f);
+		RectTransform viewport = GameObject.Find("/Canvas/ShelfList/Scroll View/Viewport").GetComponent<RectTransform>();
+		viewport.anchorMin = new Vector2(0f, 0f);
+		viewport.anchorMax = new Vector2(1f, 1f);
 	}
 
 	private void Start()
@@ -84,66 +84,66 @@ public class GuildShopController : MonoBehaviour
 			RectTransform component2 = GameObject.Find("/Canvas/ShelfList").GetComponent<RectTransform>();
 			component2.anchorMin = new Vector2(0f, 0.11f);
 		}
-		Text component3 = GameObject.Find("/Canvas/StatePanel/MoneyPanel/MoneyText").GetComponent<Text>();
-		Text component4 = GameObject.Find("/Canvas/StatePanel/FoodPanel/FoodText").GetComponent<Text>();
-		Text component5 = GameObject.Find("/Canvas/StatePanel/ManaPanel/ManaText").GetComponent<Text>();
-		Text component6 = GameObject.Find("/Canvas/StatePanel/WaitPanel/WaitText").GetComponent<Text>();
-		Text component7 = GameObject.Find("/Canvas/StatePanel/CostPanel/CostText").GetComponent<Text>();
-		component3.text = this.DataSto.money.ToString("N0");
-		component4.text = this.DataSto.food.ToString();
-		component5.text = this.DataSto.mana.ToString();
-		component6.text = this.DataSto.GetWaitMember().ToString() + " / " + this.DataSto.Guild_Member_ID.Count.ToString();
-		component7.text = this.DataSto.GetQuestTotalFood().ToString();
-		Text component8 = GameObject.Find("/Canvas/PlacePanel/Text").GetComponent<Text>();
-		Text component9 = GameObject.Find("/Canvas/ShelfList/ListTitle").GetComponent<Text>();
-		Text component10 = GameObject.Find("/Canvas/BtnLevelup/Text").GetComponent<Text>();
-		Text component11 = GameObject.Find("/Canvas/BtnReplenish/Text").GetComponent<Text>();
+		Text moneyText = GameObject.Find("/Canvas/StatePanel/MoneyPanel/MoneyText").GetComponent<Text>();
+		Text foodText = GameObject.Find("/Canvas/StatePanel/FoodPanel/FoodText").GetComponent<Text>();
+		Text manaText = GameObject.Find("/Canvas/StatePanel/ManaPanel/ManaText").GetComponent<Text>();
+		Text waitText = GameObject.Find("/Canvas/StatePanel/WaitPanel/WaitText").GetComponent<Text>();
+		Text costText = GameObject.Find("/Canvas/StatePanel/CostPanel/CostText").GetComponent<Text>();
+		moneyText.text = this.DataSto.money.ToString("N0");
+		foodText.text = this.DataSto.food.ToString();
+		manaText.text = this.DataSto.mana.ToString();
+		waitText.text = this.DataSto.GetWaitMember().ToString() + " / " + this.DataSto.Guild_Member_ID.Count.ToString();
+		costText.text = this.DataSto.GetQuestTotalFood().ToString();
+		Text placeText = GameObject.Find("/Canvas/PlacePanel/Text").GetComponent<Text>();
+		Text listTitle = GameObject.Find("/Canvas/ShelfList/ListTitle").GetComponent<Text>();
+		Text levelupText = GameObject.Find("/Canvas/BtnLevelup/Text").GetComponent<Text>();
+		Text replenishText = GameObject.Find("/Canvas/BtnReplenish/Text").GetComponent<Text>();
 		this.DbSort.SetActive(true);
 		this.BtnReplenish.SetActive(true);
 		this.BtnLevelup.SetActive(true);
-		Dropdown component12 = GameObject.Find("/Canvas/ShelfList/DbSort").GetComponent<Dropdown>();
+		Dropdown sortDropdown = GameObject.Find("/Canvas/ShelfList/DbSort").GetComponent<Dropdown>();
 		if (this.DataSto.language == "Japanese")
 		{
-			component8.text = "ギルド商店";
-			component9.text = "棚を選択してください。";
-			component10.text = "棚の増築";
-			component11.text = "補充する";
-			component12.options[0].text = "アイテムNo順";
-			component12.options[1].text = "価格順";
-			component12.options[2].text = "所持数順";
+			placeText.text = "ギルド商店";
+			listTitle.text = "棚を選択してください。";
+			levelupText.text = "棚の増築";
+			replenishText.text = "補充する";
+			sortDropdown.options[0].text = "アイテムNo順";
+			sortDropdown.options[1].text = "価格順";
+			sortDropdown.options[2].text = "所持数順";
 		}
 		else
 		{
-			component8.text = "Guild shop";
-			component9.text = "Please select a shelf.";
-			component10.text = "Add shelves";
-			component11.text = "Replenish";
-			component12.options[0].text = "Item No";
-			component12.options[1].text = "Price";
-			component12.options[2].text = "Number of items owned";
+			placeText.text = "Guild shop";
+			listTitle.text = "Please select a shelf.";
+			levelupText.text = "Add shelves";
+			replenishText.text = "Replenish";
+			sortDropdown.options[0].text = "Item No";
+			sortDropdown.options[1].text = "Price";
+			sortDropdown.options[2].text = "Number of items owned";
 		}
-		AudioSource component13 = GameObject.Find("/Main Camera").GetComponent<AudioSource>();
-		component13.volume = this.DataSto.sound_volume;
+		AudioSource cameraAudio = GameObject.Find("/Main Camera").GetComponent<AudioSource>();
+		cameraAudio.volume = this.DataSto.sound_volume;
 		this.SoundBGM[0].volume = this.DataSto.sound_volume;
 		this.SoundBGM[1].volume = this.DataSto.sound_volume;
 		this.SoundBGM[2].volume = this.DataSto.sound_volume;
-		RectTransform component14 = GameObject.Find("/Canvas/ShelfList/Scroll View").GetComponent<RectTransform>();
-		component14.anchorMax = new Vector2(0.95f, 0.88f);
+		RectTransform scrollView = GameObject.Find("/Canvas/ShelfList/Scroll View").GetComponent<RectTransform>();
+		scrollView.anchorMax = new Vector2(0.95f, 0.88f);
 		this.SelectShelf = -1;
 		this.shopSortFlg = PlayerPrefs.GetInt("shopSortFlg", 0);
 		this.shopSortNo = PlayerPrefs.GetInt("shopSortNo", 0);
-		component12.value = this.shopSortNo;
-		Image component15 = GameObject.Find("/Canvas/ShelfList/BtnSort/Image").GetComponent<Image>();
+		sortDropdown.value = this.shopSortNo;
+		Image sortImage = GameObject.Find("/Canvas/ShelfList/BtnSort/Image").GetComponent<Image>();
 		if (this.shopSortFlg == 0)
 		{
-			component15.sprite = Resources.Load<Sprite>("Icon/ArrowT");
+			sortImage.sprite = Resources.Load<Sprite>("Icon/ArrowT");
 		}
 		else
 		{
-			component15.sprite = Resources.Load<Sprite>("Icon/ArrowB");
+			sortImage.sprite = Resources.Load<Sprite>("Icon/ArrowB");
 		}
-		Text component16 = GameObject.Find("/Canvas/ShelfList/DbSort/Label").GetComponent<Text>();
-		component16.text = component12.options[this.shopSortNo].text;
+		Text sortLabel = GameObject.Find("/Canvas/ShelfList/DbSort/Label").GetComponent<Text>();
+		sortLabel.text = sortDropdown.options[this.shopSortNo].text;
 		this.EmptyNode.SetActive(false);
 		this.BtnBack.SetActive(false);
 		this.BtnSort.SetActive(false);
@@ -170,89 +170,89 @@ public class GuildShopController : MonoBehaviour
 			0
 		});
 		DateTime now = DateTime.Now;
-		string @string = PlayerPrefs.GetString("GuildShopDate", string.Empty);
-		if (@string == string.Empty)
+		string shopDate = PlayerPrefs.GetString("GuildShopDate", string.Empty);
+		if (shopDate == string.Empty)
 		{
-			@string = now.ToBinary().ToString();
+			shopDate = now.ToBinary().ToString();
 		}
-		DateTime dateTime = DateTime.FromBinary(Convert.ToInt64(@string));
+		DateTime saleDate = DateTime.FromBinary(Convert.ToInt64(shopDate));
 		// Minutes away since the last save, capped at one day (1440) and then scaled by shop
 		// level, so level 2 away for 3 hours gives 180 * 2 = 360 sale steps. A missing saved date
 		// falls back to now, which gives 0 and sells nothing.
-		int num = (int)(now - dateTime).TotalMinutes;
-		if (num > 1440)
+		int saleSteps = (int)(now - saleDate).TotalMinutes;
+		if (saleSteps > 1440)
 		{
-			num = 1440;
+			saleSteps = 1440;
 		}
-		num *= this.DataSto.GuildShopLevel;
-		if (num > 0 && this.ShopItemCnt.Exists((int c) => c > 0))
+		saleSteps *= this.DataSto.GuildShopLevel;
+		if (saleSteps > 0 && this.ShopItemCnt.Exists((int c) => c > 0))
 		{
-			List<int> list = new List<int>();
-			List<int> list2 = new List<int>();
-			int num2 = 0;
-			int num3 = 0;
-			int num4 = 0;
+			List<int> soldItems = new List<int>();
+			List<int> soldCounts = new List<int>();
+			int shelf = 0;
+			int soldIndex = 0;
+			int totalStock = 0;
 			for (int j = 0; j < this.ShopItemList.Count; j++)
 			{
-				num4 += this.ShopItemCnt[j];
+				totalStock += this.ShopItemCnt[j];
 			}
 			// When stock is no larger than the step budget, everything on the shelves sells at
 			// once; otherwise a random draw loop spends the budget.
-			if (num4 > num)
+			if (totalStock > saleSteps)
 			{
 				// Finds the smallest batch size that keeps the loop count under 200, e.g. 1000
 				// steps gives batch 6 and 1000 / 6 = 166 draws of 6 items each. A total exactly
 				// equal to the budget takes the sell-all branch.
-				int num5 = 0;
+				int batch = 0;
 				do
 				{
-					num5++;
+					batch++;
 				}
-				while (num / num5 >= 200);
-				num /= num5;
-				while (num > 0)
+				while (saleSteps / batch >= 200);
+				saleSteps /= batch;
+				while (saleSteps > 0)
 				{
 					// Redraws until it hits a stocked shelf. The loop ends because total stock
 					// exceeds the budget, so some shelf still has items, but each draw costs a
 					// step even when the shelf holds fewer than a batch.
 					do
 					{
-						num2 = UnityEngine.Random.Range(0, this.ShopItemList.Count);
+						shelf = UnityEngine.Random.Range(0, this.ShopItemList.Count);
 					}
-					while (this.ShopItemList[num2] <= 0 || this.ShopItemCnt[num2] <= 0);
+					while (this.ShopItemList[shelf] <= 0 || this.ShopItemCnt[shelf] <= 0);
 					// Sales are merged by item number, so two shelves holding the same item
 					// produce one line in the summary.
-					num3 = list.IndexOf(this.ShopItemList[num2]);
-					if (num3 >= 0)
+					soldIndex = soldItems.IndexOf(this.ShopItemList[shelf]);
+					if (soldIndex >= 0)
 					{
 						// A shelf with fewer items than the batch size sells only what it has and
 						// drops to zero, never below.
-						if (this.ShopItemCnt[num2] < num5)
+						if (this.ShopItemCnt[shelf] < batch)
 						{
-							list2[num3] += this.ShopItemCnt[num2];
-							this.ShopItemCnt[num2] = 0;
+							soldCounts[soldIndex] += this.ShopItemCnt[shelf];
+							this.ShopItemCnt[shelf] = 0;
 						}
 						else
 						{
-							list2[num3] += num5;
-							this.ShopItemCnt[num2] -= num5;
+							soldCounts[soldIndex] += batch;
+							this.ShopItemCnt[shelf] -= batch;
 						}
 					}
 					else
 					{
-						list.Add(this.ShopItemList[num2]);
-						if (this.ShopItemCnt[num2] < num5)
+						soldItems.Add(this.ShopItemList[shelf]);
+						if (this.ShopItemCnt[shelf] < batch)
 						{
-							list2.Add(this.ShopItemCnt[num2]);
-							this.ShopItemCnt[num2] = 0;
+							soldCounts.Add(this.ShopItemCnt[shelf]);
+							this.ShopItemCnt[shelf] = 0;
 						}
 						else
 						{
-							list2.Add(num5);
-							this.ShopItemCnt[num2] -= num5;
+							soldCounts.Add(batch);
+							this.ShopItemCnt[shelf] -= batch;
 						}
 					}
-					num--;
+					saleSteps--;
 				}
 			}
 			else
@@ -261,48 +261,48 @@ public class GuildShopController : MonoBehaviour
 				{
 					if (this.ShopItemCnt[k] > 0)
 					{
-						list.Add(this.ShopItemList[k]);
-						list2.Add(this.ShopItemCnt[k]);
+						soldItems.Add(this.ShopItemList[k]);
+						soldCounts.Add(this.ShopItemCnt[k]);
 						this.ShopItemCnt[k] = 0;
 					}
 				}
 			}
-			int num7 = 0;
+			int salePrice = 0;
 			string text = string.Empty;
-			for (int l = 0; l < list.Count; l++)
+			for (int l = 0; l < soldItems.Count; l++)
 			{
-				text += this.DataSto.GetItemName(list[l]);
+				text += this.DataSto.GetItemName(soldItems[l]);
 				text += " × ";
-				text += list2[l].ToString();
+				text += soldCounts[l].ToString();
 				text += "\n";
 				// Shop sale price is always twice the item's base price; the same doubling appears
 				// in the shelf list, item list and confirm panel.
-				num7 += list2[l] * (this.DataSto.GetItemPrice(list[l]) * 2);
+				salePrice += soldCounts[l] * (this.DataSto.GetItemPrice(soldItems[l]) * 2);
 			}
 			this.SalePanel.SetActive(true);
-			Text component17 = GameObject.Find("/Canvas/SalePanel/Window/Title").GetComponent<Text>();
-			Text component18 = GameObject.Find("/Canvas/SalePanel/Window/Price").GetComponent<Text>();
-			Text component19 = GameObject.Find("/Canvas/SalePanel/Window/ItemText/Text").GetComponent<Text>();
+			Text saleTitle = GameObject.Find("/Canvas/SalePanel/Window/Title").GetComponent<Text>();
+			Text salePriceText = GameObject.Find("/Canvas/SalePanel/Window/Price").GetComponent<Text>();
+			Text saleItemText = GameObject.Find("/Canvas/SalePanel/Window/ItemText/Text").GetComponent<Text>();
 			if (this.DataSto.language == "Japanese")
 			{
-				component17.text = "アイテムが販売できました。";
+				saleTitle.text = "アイテムが販売できました。";
 			}
 			else
 			{
-				component17.text = "Items were sold.";
+				saleTitle.text = "Items were sold.";
 			}
-			component18.text = num7.ToString("N0");
-			component19.text = text;
+			salePriceText.text = salePrice.ToString("N0");
+			saleItemText.text = text;
 			// Money and remaining shelf counts are saved right after the sale so a crash does not
 			// sell the same stock again; the sale time itself is saved only on pause or destroy.
-			this.DataSto.money += num7;
+			this.DataSto.money += salePrice;
 			ES3.Save<int>("money", this.DataSto.money);
 			ES3.Save<List<int>>("ShopItemCnt", this.ShopItemCnt);
-			RectTransform component20 = GameObject.Find("/Canvas/StatePanel/MoneyPanel").GetComponent<RectTransform>();
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.PopAddText, base.transform.position, base.transform.rotation);
-			gameObject.transform.SetParent(component20.transform, false);
-			gameObject.GetComponent<AddTextCntroller>().AddPoint = num7.ToString("N0");
-			component3.text = this.DataSto.money.ToString("N0");
+			RectTransform moneyPanel = GameObject.Find("/Canvas/StatePanel/MoneyPanel").GetComponent<RectTransform>();
+			GameObject moneyPop = UnityEngine.Object.Instantiate<GameObject>(this.PopAddText, base.transform.position, base.transform.rotation);
+			moneyPop.transform.SetParent(moneyPanel.transform, false);
+			moneyPop.GetComponent<AddTextCntroller>().AddPoint = salePrice.ToString("N0");
+			moneyText.text = this.DataSto.money.ToString("N0");
 			this.SoundBGM[1].PlayOneShot(this.SoundBGM[1].clip);
 		}
 		this.CreateShelfList();
@@ -320,8 +320,7 @@ public class GuildShopController : MonoBehaviour
 	{
 		if (pauseStatus)
 		{
-			string value = DateTime.Now.ToBinary().ToString();
-			PlayerPrefs.SetString("GuildShopDate", value);
+			PlayerPrefs.SetString("GuildShopDate", DateTime.Now.ToBinary().ToString());
 			PlayerPrefs.Save();
 		}
 	}
@@ -332,8 +331,7 @@ public class GuildShopController : MonoBehaviour
 	/// </summary>
 	private void OnDestroy()
 	{
-		string value = DateTime.Now.ToBinary().ToString();
-		PlayerPrefs.SetString("GuildShopDate", value);
+		PlayerPrefs.SetString("GuildShopDate", DateTime.Now.ToBinary().ToString());
 		PlayerPrefs.Save();
 	}
 
@@ -349,16 +347,16 @@ public class GuildShopController : MonoBehaviour
 		this.DbSort.SetActive(true);
 		this.BtnReplenish.SetActive(false);
 		this.BtnLevelup.SetActive(false);
-		RectTransform component = GameObject.Find("/Canvas/ShelfList/Scroll View").GetComponent<RectTransform>();
-		component.anchorMax = new Vector2(0.95f, 0.74f);
-		Text component2 = GameObject.Find("/Canvas/ShelfList/ListTitle").GetComponent<Text>();
+		RectTransform scrollView = GameObject.Find("/Canvas/ShelfList/Scroll View").GetComponent<RectTransform>();
+		scrollView.anchorMax = new Vector2(0.95f, 0.74f);
+		Text listTitle = GameObject.Find("/Canvas/ShelfList/ListTitle").GetComponent<Text>();
 		if (this.DataSto.language == "Japanese")
 		{
-			component2.text = "販売するアイテムを選択してください。";
+			listTitle.text = "販売するアイテムを選択してください。";
 		}
 		else
 		{
-			component2.text = "Please select the item to sell.";
+			listTitle.text = "Please select the item to sell.";
 		}
 		this.SelectShelf = shelf;
 		this.CreateItemList();
@@ -372,16 +370,16 @@ public class GuildShopController : MonoBehaviour
 		this.DbSort.SetActive(false);
 		this.BtnReplenish.SetActive(true);
 		this.BtnLevelup.SetActive(this.DataSto.GuildShopLevel <= 4);
-		RectTransform component = GameObject.Find("/Canvas/ShelfList/Scroll View").GetComponent<RectTransform>();
-		component.anchorMax = new Vector2(0.95f, 0.88f);
-		Text component2 = GameObject.Find("/Canvas/ShelfList/ListTitle").GetComponent<Text>();
+		RectTransform scrollView = GameObject.Find("/Canvas/ShelfList/Scroll View").GetComponent<RectTransform>();
+		scrollView.anchorMax = new Vector2(0.95f, 0.88f);
+		Text listTitle = GameObject.Find("/Canvas/ShelfList/ListTitle").GetComponent<Text>();
 		if (this.DataSto.language == "Japanese")
 		{
-			component2.text = "棚を選択してください。";
+			listTitle.text = "棚を選択してください。";
 		}
 		else
 		{
-			component2.text = "Please select a shelf.";
+			listTitle.text = "Please select a shelf.";
 		}
 		this.SelectShelf = -1;
 		this.CreateShelfList();
@@ -389,16 +387,16 @@ public class GuildShopController : MonoBehaviour
 
 	public void BtnSortFlg()
 	{
-		Image component = GameObject.Find("/Canvas/ShelfList/BtnSort/Image").GetComponent<Image>();
+		Image sortImage = GameObject.Find("/Canvas/ShelfList/BtnSort/Image").GetComponent<Image>();
 		if (this.shopSortFlg == 0)
 		{
 			this.shopSortFlg = 1;
-			component.sprite = Resources.Load<Sprite>("Icon/ArrowB");
+			sortImage.sprite = Resources.Load<Sprite>("Icon/ArrowB");
 		}
 		else
 		{
 			this.shopSortFlg = 0;
-			component.sprite = Resources.Load<Sprite>("Icon/ArrowT");
+			sortImage.sprite = Resources.Load<Sprite>("Icon/ArrowT");
 		}
 		PlayerPrefs.SetInt("shopSortFlg", this.shopSortFlg);
 		this.CreateItemList();
@@ -425,32 +423,32 @@ public class GuildShopController : MonoBehaviour
 	{
 		this.SelectItemNo = itemNo;
 		this.ConfPanel.SetActive(true);
-		Text component = GameObject.Find("/Canvas/ConfPanel/Window/MsgTitle").GetComponent<Text>();
-		Image component2 = GameObject.Find("/Canvas/ConfPanel/Window/Icon").GetComponent<Image>();
-		Text component3 = GameObject.Find("/Canvas/ConfPanel/Window/Icon/Text").GetComponent<Text>();
-		Text component4 = GameObject.Find("/Canvas/ConfPanel/Window/Name").GetComponent<Text>();
-		Text component5 = GameObject.Find("/Canvas/ConfPanel/Window/Price").GetComponent<Text>();
-		Text component6 = GameObject.Find("/Canvas/ConfPanel/Window/BuyText").GetComponent<Text>();
-		Text component7 = GameObject.Find("/Canvas/ConfPanel/Window/CntText").GetComponent<Text>();
-		Text component8 = GameObject.Find("/Canvas/ConfPanel/Window/BtnYES/Text").GetComponent<Text>();
-		Text component9 = GameObject.Find("/Canvas/ConfPanel/Window/BtnNo/Text").GetComponent<Text>();
+		Text msgTitle = GameObject.Find("/Canvas/ConfPanel/Window/MsgTitle").GetComponent<Text>();
+		Image icon = GameObject.Find("/Canvas/ConfPanel/Window/Icon").GetComponent<Image>();
+		Text iconText = GameObject.Find("/Canvas/ConfPanel/Window/Icon/Text").GetComponent<Text>();
+		Text nameText = GameObject.Find("/Canvas/ConfPanel/Window/Name").GetComponent<Text>();
+		Text priceText = GameObject.Find("/Canvas/ConfPanel/Window/Price").GetComponent<Text>();
+		Text buyText = GameObject.Find("/Canvas/ConfPanel/Window/BuyText").GetComponent<Text>();
+		Text cntText = GameObject.Find("/Canvas/ConfPanel/Window/CntText").GetComponent<Text>();
+		Text yesText = GameObject.Find("/Canvas/ConfPanel/Window/BtnYES/Text").GetComponent<Text>();
+		Text noText = GameObject.Find("/Canvas/ConfPanel/Window/BtnNo/Text").GetComponent<Text>();
 		if (this.DataSto.language == "Japanese")
 		{
-			component.text = "- 棚にアイテムを陳列する -";
-			component6.text = "いくつ陳列しますか？";
-			component8.text = "陳列する";
-			component9.text = "しない";
+			msgTitle.text = "- 棚にアイテムを陳列する -";
+			buyText.text = "いくつ陳列しますか？";
+			yesText.text = "陳列する";
+			noText.text = "しない";
 		}
 		else
 		{
-			component.text = "- Place the items on the shelf -";
-			component6.text = "How many items will you place ?";
-			component8.text = "To place";
-			component9.text = "Close";
+			msgTitle.text = "- Place the items on the shelf -";
+			buyText.text = "How many items will you place ?";
+			yesText.text = "To place";
+			noText.text = "Close";
 		}
-		component2.sprite = Resources.Load<Sprite>("Item/" + this.SelectItemNo.ToString("000"));
-		component4.text = this.DataSto.GetItemName(this.SelectItemNo);
-		component5.text = (this.DataSto.GetItemPrice(this.SelectItemNo) * 2).ToString("N0");
+		icon.sprite = Resources.Load<Sprite>("Item/" + this.SelectItemNo.ToString("000"));
+		nameText.text = this.DataSto.GetItemName(this.SelectItemNo);
+		priceText.text = (this.DataSto.GetItemPrice(this.SelectItemNo) * 2).ToString("N0");
 		// Re-selecting the item already on this shelf counts both inventory and shelf stock as
 		// available; what stays in the inventory is capped at 99999.
 		if (this.ShopItemList[this.SelectShelf] == this.SelectItemNo)
@@ -470,7 +468,7 @@ public class GuildShopController : MonoBehaviour
 			{
 				this.SelectItemMax = 99999;
 			}
-			component3.text = this.SelectItemMax.ToString();
+			iconText.text = this.SelectItemMax.ToString();
 			this.SelectItemCnt = Mathf.Max(this.ShopItemCnt[this.SelectShelf], 1);
 		}
 		else
@@ -478,10 +476,10 @@ public class GuildShopController : MonoBehaviour
 			// A different item starts with one unit on the shelf and the rest left in the
 			// inventory.
 			this.SelectItemMax = this.DataSto.ItemList[this.SelectItemNo] - 1;
-			component3.text = this.SelectItemMax.ToString();
+			iconText.text = this.SelectItemMax.ToString();
 			this.SelectItemCnt = 1;
 		}
-		component7.text = this.SelectItemCnt.ToString();
+		cntText.text = this.SelectItemCnt.ToString();
 	}
 
 	public void BtnMinus()
@@ -491,10 +489,10 @@ public class GuildShopController : MonoBehaviour
 		{
 			this.SelectItemCnt--;
 			this.SelectItemMax++;
-			Text component = GameObject.Find("/Canvas/ConfPanel/Window/Icon/Text").GetComponent<Text>();
-			Text component2 = GameObject.Find("/Canvas/ConfPanel/Window/CntText").GetComponent<Text>();
-			component.text = this.SelectItemMax.ToString();
-			component2.text = this.SelectItemCnt.ToString();
+			Text iconText = GameObject.Find("/Canvas/ConfPanel/Window/Icon/Text").GetComponent<Text>();
+			Text cntText = GameObject.Find("/Canvas/ConfPanel/Window/CntText").GetComponent<Text>();
+			iconText.text = this.SelectItemMax.ToString();
+			cntText.text = this.SelectItemCnt.ToString();
 		}
 		this.SoundBGM[0].PlayOneShot(this.SoundBGM[0].clip);
 	}
@@ -505,10 +503,10 @@ public class GuildShopController : MonoBehaviour
 		{
 			this.SelectItemCnt++;
 			this.SelectItemMax--;
-			Text component = GameObject.Find("/Canvas/ConfPanel/Window/Icon/Text").GetComponent<Text>();
-			Text component2 = GameObject.Find("/Canvas/ConfPanel/Window/CntText").GetComponent<Text>();
-			component.text = this.SelectItemMax.ToString();
-			component2.text = this.SelectItemCnt.ToString();
+			Text iconText = GameObject.Find("/Canvas/ConfPanel/Window/Icon/Text").GetComponent<Text>();
+			Text cntText = GameObject.Find("/Canvas/ConfPanel/Window/CntText").GetComponent<Text>();
+			iconText.text = this.SelectItemMax.ToString();
+			cntText.text = this.SelectItemCnt.ToString();
 		}
 		this.SoundBGM[0].PlayOneShot(this.SoundBGM[0].clip);
 	}
@@ -529,10 +527,10 @@ public class GuildShopController : MonoBehaviour
 			{
 				this.SelectItemMax = 0;
 			}
-			Text component = GameObject.Find("/Canvas/ConfPanel/Window/Icon/Text").GetComponent<Text>();
-			Text component2 = GameObject.Find("/Canvas/ConfPanel/Window/CntText").GetComponent<Text>();
-			component.text = this.SelectItemMax.ToString();
-			component2.text = this.SelectItemCnt.ToString();
+			Text iconText = GameObject.Find("/Canvas/ConfPanel/Window/Icon/Text").GetComponent<Text>();
+			Text cntText = GameObject.Find("/Canvas/ConfPanel/Window/CntText").GetComponent<Text>();
+			iconText.text = this.SelectItemMax.ToString();
+			cntText.text = this.SelectItemCnt.ToString();
 		}
 		this.SoundBGM[0].PlayOneShot(this.SoundBGM[0].clip);
 	}
@@ -566,14 +564,14 @@ public class GuildShopController : MonoBehaviour
 	public void BtnEmptyShelf()
 	{
 		// Item number 0 marks an empty shelf, so there is nothing to return to the inventory.
-		int num = this.ShopItemList[this.SelectShelf];
-		if (num > 0)
+		int itemNo = this.ShopItemList[this.SelectShelf];
+		if (itemNo > 0)
 		{
-			this.DataSto.ItemList[num] += this.ShopItemCnt[this.SelectShelf];
+			this.DataSto.ItemList[itemNo] += this.ShopItemCnt[this.SelectShelf];
 			// Returned stock is capped at 99999 per item, so anything above the cap is lost.
-			if (this.DataSto.ItemList[num] > 99999)
+			if (this.DataSto.ItemList[itemNo] > 99999)
 			{
-				this.DataSto.ItemList[num] = 99999;
+				this.DataSto.ItemList[itemNo] = 99999;
 			}
 			ES3.Save<List<int>>("ItemList", this.DataSto.ItemList);
 			this.ShopItemList[this.SelectShelf] = 0;
@@ -606,14 +604,9 @@ public class GuildShopController : MonoBehaviour
 					this.ShopItemCnt[i] += this.DataSto.ItemList[this.ShopItemList[i]];
 					this.DataSto.ItemList[this.ShopItemList[i]] = 0;
 				}
-				string text = "ShelfNode" + i.ToString();
-				Text component = GameObject.Find(string.Concat(new string[]
-				{
-					"/Canvas/ShelfList/Scroll View/Viewport/Content/",
-					text,
-					"/Icon/Text"
-				})).GetComponent<Text>();
-				component.text = this.ShopItemCnt[i].ToString();
+				string shelfName = "ShelfNode" + i.ToString();
+				Text iconText = GameObject.Find("/Canvas/ShelfList/Scroll View/Viewport/Content/" + shelfName + "/Icon/Text").GetComponent<Text>();
+				iconText.text = this.ShopItemCnt[i].ToString();
 			}
 		}
 		ES3.Save<List<int>>("ShopItemCnt", this.ShopItemCnt);
@@ -624,34 +617,34 @@ public class GuildShopController : MonoBehaviour
 	public void BtnLevelConf()
 	{
 		this.LevelConfPanel.SetActive(true);
-		Text component = GameObject.Find("/Canvas/LevelConfPanel/Window/MsgTitle").GetComponent<Text>();
-		Text component2 = GameObject.Find("/Canvas/LevelConfPanel/Window/InfoText").GetComponent<Text>();
-		Text component3 = GameObject.Find("/Canvas/LevelConfPanel/Window/Price").GetComponent<Text>();
-		Text component4 = GameObject.Find("/Canvas/LevelConfPanel/Window/BtnYES/Text").GetComponent<Text>();
-		Text component5 = GameObject.Find("/Canvas/LevelConfPanel/Window/BtnNo/Text").GetComponent<Text>();
+		Text msgTitle = GameObject.Find("/Canvas/LevelConfPanel/Window/MsgTitle").GetComponent<Text>();
+		Text infoText = GameObject.Find("/Canvas/LevelConfPanel/Window/InfoText").GetComponent<Text>();
+		Text priceText = GameObject.Find("/Canvas/LevelConfPanel/Window/Price").GetComponent<Text>();
+		Text yesText = GameObject.Find("/Canvas/LevelConfPanel/Window/BtnYES/Text").GetComponent<Text>();
+		Text noText = GameObject.Find("/Canvas/LevelConfPanel/Window/BtnNo/Text").GetComponent<Text>();
 		if (this.DataSto.language == "Japanese")
 		{
-			component.text = "- 棚の増築 -";
+			msgTitle.text = "- 棚の増築 -";
 			// Each level holds two shelves, so the text shows level * 2 shelves becoming level * 2
 			// + 2.
-			component2.text = "棚を増築しますか？ " + (this.DataSto.GuildShopLevel * 2).ToString() + "→" + (this.DataSto.GuildShopLevel * 2 + 2).ToString();
-			component4.text = "増築する";
-			component5.text = "しない";
+			infoText.text = "棚を増築しますか？ " + (this.DataSto.GuildShopLevel * 2).ToString() + "→" + (this.DataSto.GuildShopLevel * 2 + 2).ToString();
+			yesText.text = "増築する";
+			noText.text = "しない";
 		}
 		else
 		{
-			component.text = "- Add shelves -";
-			component2.text = "Do you want to add shelves? " + (this.DataSto.GuildShopLevel * 2).ToString() + "→" + (this.DataSto.GuildShopLevel * 2 + 2).ToString();
-			component4.text = "To add";
-			component5.text = "Close";
+			msgTitle.text = "- Add shelves -";
+			infoText.text = "Do you want to add shelves? " + (this.DataSto.GuildShopLevel * 2).ToString() + "→" + (this.DataSto.GuildShopLevel * 2 + 2).ToString();
+			yesText.text = "To add";
+			noText.text = "Close";
 		}
 		if (this.DataSto.money < 10000)
 		{
-			component3.color = new Color(1f, 0f, 0f, 1f);
+			priceText.color = new Color(1f, 0f, 0f, 1f);
 		}
 		else
 		{
-			component3.color = new Color(1f, 1f, 1f, 1f);
+			priceText.color = new Color(1f, 1f, 1f, 1f);
 		}
 	}
 
@@ -700,47 +693,47 @@ public class GuildShopController : MonoBehaviour
 	/// </summary>
 	private void CreateShelfList()
 	{
-		Transform transform = GameObject.Find("/Canvas/ShelfList/Scroll View/Viewport/Content").transform;
+		Transform content = GameObject.Find("/Canvas/ShelfList/Scroll View/Viewport/Content").transform;
 		// Iterates backwards because Destroy runs on children while they are being indexed.
-		for (int i = transform.childCount - 1; i >= 0; i--)
+		for (int i = content.childCount - 1; i >= 0; i--)
 		{
-			if (transform.GetChild(i).gameObject.name.StartsWith("ItemNode"))
+			if (content.GetChild(i).gameObject.name.StartsWith("ItemNode"))
 			{
-				UnityEngine.Object.Destroy(transform.GetChild(i).gameObject);
+				UnityEngine.Object.Destroy(content.GetChild(i).gameObject);
 			}
 		}
 		for (int j = 0; j < this.ShopItemList.Count; j++)
 		{
 			this.ShelfNode[j].SetActive(true);
-			string text = "ShelfNode" + j.ToString();
-			Image component = GameObject.Find("/Canvas/ShelfList/Scroll View/Viewport/Content/" + text + "/Icon/Image").GetComponent<Image>();
-			Text component2 = GameObject.Find("/Canvas/ShelfList/Scroll View/Viewport/Content/" + text + "/Icon/Text").GetComponent<Text>();
-			Text component3 = GameObject.Find("/Canvas/ShelfList/Scroll View/Viewport/Content/" + text + "/Name").GetComponent<Text>();
-			Text component4 = GameObject.Find("/Canvas/ShelfList/Scroll View/Viewport/Content/" + text + "/Price").GetComponent<Text>();
+			string shelfName = "ShelfNode" + j.ToString();
+			Image iconImage = GameObject.Find("/Canvas/ShelfList/Scroll View/Viewport/Content/" + shelfName + "/Icon/Image").GetComponent<Image>();
+			Text iconText = GameObject.Find("/Canvas/ShelfList/Scroll View/Viewport/Content/" + shelfName + "/Icon/Text").GetComponent<Text>();
+			Text nameText = GameObject.Find("/Canvas/ShelfList/Scroll View/Viewport/Content/" + shelfName + "/Name").GetComponent<Text>();
+			Text priceText = GameObject.Find("/Canvas/ShelfList/Scroll View/Viewport/Content/" + shelfName + "/Price").GetComponent<Text>();
 			if (this.ShopItemList[j] > 0)
 			{
-				component.sprite = Resources.Load<Sprite>("Item/" + this.ShopItemList[j].ToString("000"));
-				component2.text = this.ShopItemCnt[j].ToString();
-				component3.text = this.DataSto.GetItemName(this.ShopItemList[j]);
-				component4.text = (this.DataSto.GetItemPrice(this.ShopItemList[j]) * 2).ToString("N0");
+				iconImage.sprite = Resources.Load<Sprite>("Item/" + this.ShopItemList[j].ToString("000"));
+				iconText.text = this.ShopItemCnt[j].ToString();
+				nameText.text = this.DataSto.GetItemName(this.ShopItemList[j]);
+				priceText.text = (this.DataSto.GetItemPrice(this.ShopItemList[j]) * 2).ToString("N0");
 			}
 			else
 			{
-				component.sprite = Resources.Load<Sprite>("Others/NoneImage");
-				component2.text = string.Empty;
+				iconImage.sprite = Resources.Load<Sprite>("Others/NoneImage");
+				iconText.text = string.Empty;
 				if (this.DataSto.language == "Japanese")
 				{
-					component3.text = "空き";
+					nameText.text = "空き";
 				}
 				else
 				{
-					component3.text = "Empty";
+					nameText.text = "Empty";
 				}
-				component4.text = "---";
+				priceText.text = "---";
 			}
 		}
-		Scrollbar component5 = GameObject.Find("/Canvas/ShelfList/Scroll View/Scrollbar Vertical").GetComponent<Scrollbar>();
-		component5.value = 1f;
+		Scrollbar scrollbar = GameObject.Find("/Canvas/ShelfList/Scroll View/Scrollbar Vertical").GetComponent<Scrollbar>();
+		scrollbar.value = 1f;
 	}
 
 	/// <summary>
@@ -750,30 +743,30 @@ public class GuildShopController : MonoBehaviour
 	/// </summary>
 	private void CreateItemList()
 	{
-		Transform transform = GameObject.Find("/Canvas/ShelfList/Scroll View/Viewport/Content").transform;
-		for (int i = transform.childCount - 1; i >= 0; i--)
+		Transform content = GameObject.Find("/Canvas/ShelfList/Scroll View/Viewport/Content").transform;
+		for (int i = content.childCount - 1; i >= 0; i--)
 		{
-			if (transform.GetChild(i).gameObject.name.StartsWith("ItemNode"))
+			if (content.GetChild(i).gameObject.name.StartsWith("ItemNode"))
 			{
-				UnityEngine.Object.Destroy(transform.GetChild(i).gameObject);
+				UnityEngine.Object.Destroy(content.GetChild(i).gameObject);
 			}
 		}
-		List<SortItem> list = new List<SortItem>();
+		List<SortItem> items = new List<SortItem>();
 		for (int j = 1; j < this.DataSto.ItemList.Count; j++)
 		{
 			if (this.DataSto.ItemList[j] > 0)
 			{
-				int num = this.ShopItemList.IndexOf(j);
-				if (num >= 0)
+				int shelf = this.ShopItemList.IndexOf(j);
+				if (shelf >= 0)
 				{
-					if (num == this.SelectShelf)
+					if (shelf == this.SelectShelf)
 					{
-						list.Add(new SortItem(j, this.DataSto.GetItemPrice(j) * 2, this.DataSto.ItemList[j]));
+						items.Add(new SortItem(j, this.DataSto.GetItemPrice(j) * 2, this.DataSto.ItemList[j]));
 					}
 				}
 				else
 				{
-					list.Add(new SortItem(j, this.DataSto.GetItemPrice(j) * 2, this.DataSto.ItemList[j]));
+					items.Add(new SortItem(j, this.DataSto.GetItemPrice(j) * 2, this.DataSto.ItemList[j]));
 				}
 			}
 		}
@@ -783,52 +776,52 @@ public class GuildShopController : MonoBehaviour
 			{
 				// Comparisons use subtraction; the values are small non-negative numbers, so the
 				// result cannot overflow.
-				list.Sort((SortItem a, SortItem b) => a.ItemNo - b.ItemNo);
+				items.Sort((SortItem a, SortItem b) => a.ItemNo - b.ItemNo);
 			}
 			else if (this.shopSortNo == 1)
 			{
-				list.Sort((SortItem a, SortItem b) => a.Price - b.Price);
+				items.Sort((SortItem a, SortItem b) => a.Price - b.Price);
 			}
 			else
 			{
-				list.Sort((SortItem a, SortItem b) => a.Count - b.Count);
+				items.Sort((SortItem a, SortItem b) => a.Count - b.Count);
 			}
 		}
 		else if (this.shopSortNo == 0)
 		{
-			list.Sort((SortItem a, SortItem b) => b.ItemNo - a.ItemNo);
+			items.Sort((SortItem a, SortItem b) => b.ItemNo - a.ItemNo);
 		}
 		else if (this.shopSortNo == 1)
 		{
-			list.Sort((SortItem a, SortItem b) => b.Price - a.Price);
+			items.Sort((SortItem a, SortItem b) => b.Price - a.Price);
 		}
 		else
 		{
-			list.Sort((SortItem a, SortItem b) => b.Count - a.Count);
+			items.Sort((SortItem a, SortItem b) => b.Count - a.Count);
 		}
-		RectTransform component = GameObject.Find("/Canvas/ShelfList/Scroll View/Viewport/Content").GetComponent<RectTransform>();
-		for (int k = 0; k < list.Count; k++)
+		RectTransform contentRect = GameObject.Find("/Canvas/ShelfList/Scroll View/Viewport/Content").GetComponent<RectTransform>();
+		for (int k = 0; k < items.Count; k++)
 		{
-			RectTransform rectTransform = UnityEngine.Object.Instantiate<RectTransform>(this.ItemNode);
-			rectTransform.SetParent(component, false);
-			rectTransform.name = "ItemNode" + list[k].ItemNo.ToString("000");
+			RectTransform itemNode = UnityEngine.Object.Instantiate<RectTransform>(this.ItemNode);
+			itemNode.SetParent(contentRect, false);
+			itemNode.name = "ItemNode" + items[k].ItemNo.ToString("000");
 			// Copies the item number into a local so each button's listener keeps its own value.
-			int num2 = list[k].ItemNo;
-			Button componentInChildren = rectTransform.GetComponentInChildren<Button>();
-			componentInChildren.onClick.AddListener(delegate
+			int itemNo = items[k].ItemNo;
+			Button button = itemNode.GetComponentInChildren<Button>();
+			button.onClick.AddListener(delegate
 			{
-				this.BtnSelectItem(num2);
+				this.BtnSelectItem(itemNo);
 			});
-			Image component2 = rectTransform.transform.Find("Icon").gameObject.GetComponent<Image>();
-			Text component3 = rectTransform.transform.Find("Icon/Text").gameObject.GetComponent<Text>();
-			Text component4 = rectTransform.transform.Find("Name").gameObject.GetComponent<Text>();
-			Text component5 = rectTransform.transform.Find("Price").gameObject.GetComponent<Text>();
-			component2.sprite = Resources.Load<Sprite>("Item/" + list[k].ItemNo.ToString("000"));
-			component3.text = this.DataSto.ItemList[list[k].ItemNo].ToString();
-			component4.text = this.DataSto.GetItemName(list[k].ItemNo);
-			component5.text = list[k].Price.ToString("N0");
+			Image icon = itemNode.transform.Find("Icon").gameObject.GetComponent<Image>();
+			Text iconText = itemNode.transform.Find("Icon/Text").gameObject.GetComponent<Text>();
+			Text nameText = itemNode.transform.Find("Name").gameObject.GetComponent<Text>();
+			Text priceText = itemNode.transform.Find("Price").gameObject.GetComponent<Text>();
+			icon.sprite = Resources.Load<Sprite>("Item/" + items[k].ItemNo.ToString("000"));
+			iconText.text = this.DataSto.ItemList[items[k].ItemNo].ToString();
+			nameText.text = this.DataSto.GetItemName(items[k].ItemNo);
+			priceText.text = items[k].Price.ToString("N0");
 		}
-		Scrollbar component6 = GameObject.Find("/Canvas/ShelfList/Scroll View/Scrollbar Vertical").GetComponent<Scrollbar>();
-		component6.value = 1f;
+		Scrollbar scrollbar = GameObject.Find("/Canvas/ShelfList/Scroll View/Scrollbar Vertical").GetComponent<Scrollbar>();
+		scrollbar.value = 1f;
 	}
 }
