@@ -1,4 +1,4 @@
-// The start: does the host's part (shared/host.md). It loads MainTitle, then reads typed
+// The start: does the host's part. It loads MainTitle, then reads typed
 // commands, one a line, runs one simulated second after each and prints the screen.
 using System;
 using System.Collections.Generic;

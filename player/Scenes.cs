@@ -2,7 +2,7 @@
 // entry makes the objects with their components (as many AudioSources as the script indexes);
 // Engine.Wiring gives the inspector fields the objects at the paths the scripts also find them
 // by, and Engine.Prefabs what a prefab holds. Other objects come into being when a script
-// finds them (shared/host.md).
+// finds them.
 using System;
 using System.Linq;
 using UnityEngine;

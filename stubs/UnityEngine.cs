@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): a plain runtime with only the members the scripts
 // in src/ call. Objects, components, the scene hierarchy, coroutines, time, the device and the
-// save folder behave as shared/host.md describes; nothing is drawn and no sound is played.
+// save folder work as the scripts expect of Unity; nothing is drawn and no sound is played.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -3,7 +3,7 @@ using StrongestGuildClass;
 using UnityEngine;
 using Xunit;
 
-/// The blacksmith, the pawn shop, the exchange shop and the rebirth shop (jobs 20 to 23).
+/// The blacksmith, the pawn shop, the exchange shop and the rebirth shop.
 public class ShopWorksTests
 {
 	const string Kaji = "/Canvas/KajiList/Scroll View/Viewport/Content/";

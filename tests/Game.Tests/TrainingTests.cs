@@ -3,7 +3,7 @@ using StrongestGuildClass;
 using UnityEngine;
 using Xunit;
 
-/// The training room (job 29): level up for money, skill training, rank up.
+/// The training room: level up for money, skill training, rank up.
 public class TrainingTests
 {
 	const string Rows = "/Canvas/KunrenList/Scroll View/Viewport/Content/";
