@@ -45,7 +45,7 @@ public class Anime04Controller : MonoBehaviour {
 		if (moveTime <= 0 && !moveFlg)
 		{
 			moveFlg = true;
-			int num = 0;
+			int direction = 0;
 			bool loop = true;
 			// Rounding to one decimal clears drift from repeated 0.05 additions, so the edge
 			// comparisons meet exact values.
@@ -54,8 +54,8 @@ public class Anime04Controller : MonoBehaviour {
 			// Draws again until an allowed direction comes up; every reachable position allows at
 			// least one, so the loop ends.
 			while (loop) {
-				num = UnityEngine.Random.Range(0, 4);
-				switch (num)
+				direction = UnityEngine.Random.Range(0, 4);
+				switch (direction)
 				{
 					case 0:
 						if (posY > -1.2f) {

@@ -63,8 +63,7 @@ public class MainTitle : MonoBehaviour {
 	public void BtnStart()
 	{
 		//SE再生
-		AudioClip oneShot = se_title.clip as AudioClip;
-		se_title.PlayOneShot(oneShot);
+		se_title.PlayOneShot(se_title.clip);
 
 		//イベント中であればイベントフォームを表示
 		if(DataSto.eventName != string.Empty)
