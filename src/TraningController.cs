@@ -44,11 +44,11 @@ public class TraningController : MonoBehaviour
 		SoundBGM = GetComponents<AudioSource> ();
 
 		// フッダーの分を空ける
-		RectTransform rectTransform = GameObject.Find("/Canvas/KunrenList/Scroll View/Viewport").GetComponent<RectTransform>();
+		RectTransform viewport = GameObject.Find("/Canvas/KunrenList/Scroll View/Viewport").GetComponent<RectTransform>();
 		// Stretches the list viewport over its whole parent so the list fills the area left above
 		// the footer.
-		rectTransform.anchorMin = new Vector2(0.0f, 0.00f);
-		rectTransform.anchorMax = new Vector2(1.0f, 1.00f);
+		viewport.anchorMin = new Vector2(0.0f, 0.00f);
+		viewport.anchorMax = new Vector2(1.0f, 1.00f);
 	}
 
 	void Start ()
@@ -214,13 +214,13 @@ public class TraningController : MonoBehaviour
 
 		for (int i = 0; i < DataSto.Guild_Member_ID.Count; i++) {
 			if (ES3.KeyExists ("MemberData" + DataSto.Guild_Member_ID[i].ToString ())) {
-				string fileName = ES3.Load<string>("MemberData" + DataSto.Guild_Member_ID[i].ToString ());
-				md = JsonUtility.FromJson<StrongestGuildClass.MemberData>(fileName);
+				string json = ES3.Load<string>("MemberData" + DataSto.Guild_Member_ID[i].ToString ());
+				md = JsonUtility.FromJson<StrongestGuildClass.MemberData>(json);
 				if (md.level > 0) {
 					RectTransform RT = Instantiate (CharaNode);
 					RT.SetParent (scrollContent, false);
 					// The suffix is the index in Guild_Member_ID with two digits, for example
-					// index 7 gives "CharaNode07". SelectNodeUpload finds the card by this exact
+					// index 7 gives "CharaNode07". SelectNodeUpdate finds the card by this exact
 					// name, and BtnBackMenu matches on the prefix.
 					RT.name = "CharaNode" + i.ToString ("00");
 
@@ -247,10 +247,10 @@ public class TraningController : MonoBehaviour
 					Text equip2Text = RT.transform.Find("Equip2/Text").gameObject.GetComponent<Text>();
 
 					charaImg.sprite = Resources.Load<Sprite> ("Member/chara" + md.charaNo.ToString ("00"));
-					levelText.text = "Lv" + md.level.ToString (string.Empty);
+					levelText.text = "Lv" + md.level.ToString ();
 
 					if (md.tensei > 0) {
-						tenseiText.text = "+" + md.tensei.ToString (string.Empty);
+						tenseiText.text = "+" + md.tensei.ToString ();
 					} else {
 						tenseiText.text = string.Empty;
 					}
@@ -295,25 +295,25 @@ public class TraningController : MonoBehaviour
 					if (SkillRate [0] > 0) {
 						// The bonus is truncated toward zero. For example, hp 205 with a level-25
 						// HP skill shows 205 + (int)51.25 = 256. Boosted stats are tinted cyan.
-						hpText.text += (md.hp + (int)((float)md.hp * SkillRate [0])).ToString ();
+						hpText.text += (md.hp + (int)(md.hp * SkillRate [0])).ToString ();
 						hpText.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 					} else {
 						hpText.text += md.hp.ToString ();
 					}
 					if (SkillRate [1] > 0) {
-						atkText.text += (md.atk + (int)((float)md.atk * SkillRate [1])).ToString ();
+						atkText.text += (md.atk + (int)(md.atk * SkillRate [1])).ToString ();
 						atkText.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 					} else {
 						atkText.text += md.atk.ToString ();
 					}
 					if (SkillRate [2] > 0) {
-						defText.text += (md.def + (int)((float)md.def * SkillRate [2])).ToString ();
+						defText.text += (md.def + (int)(md.def * SkillRate [2])).ToString ();
 						defText.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 					} else {
 						defText.text += md.def.ToString ();
 					}
 					if (SkillRate [3] > 0) {
-						spdText.text += (md.spd + (int)((float)md.spd * SkillRate [3])).ToString ();
+						spdText.text += (md.spd + (int)(md.spd * SkillRate [3])).ToString ();
 						spdText.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 					} else {
 						spdText.text += md.spd.ToString ();
@@ -367,8 +367,8 @@ public class TraningController : MonoBehaviour
 
 		// キャラ情報取得
 		if (ES3.KeyExists ("MemberData" + DataSto.Guild_Member_ID [SelectNode].ToString ())) {
-			string fileName = ES3.Load<string>("MemberData" + DataSto.Guild_Member_ID[SelectNode].ToString ());
-			StrongestGuildClass.MemberData md = JsonUtility.FromJson<StrongestGuildClass.MemberData>(fileName);
+			string json = ES3.Load<string>("MemberData" + DataSto.Guild_Member_ID[SelectNode].ToString ());
+			StrongestGuildClass.MemberData md = JsonUtility.FromJson<StrongestGuildClass.MemberData>(json);
 
 			// メニュー分岐
 			if (SelectMenu == 1) {
@@ -497,28 +497,28 @@ public class TraningController : MonoBehaviour
 					}
 				}
 				if (SkillRate [0] > 0) {
-					LugHp.text += (md.hp + (int)((float)md.hp * SkillRate [0])).ToString ();
+					LugHp.text += (md.hp + (int)(md.hp * SkillRate [0])).ToString ();
 					LugHp.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 				} else {
 					LugHp.text += md.hp.ToString ();
 					LugHp.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
 				}
 				if (SkillRate [1] > 0) {
-					LugAtk.text += (md.atk + (int)((float)md.atk * SkillRate [1])).ToString ();
+					LugAtk.text += (md.atk + (int)(md.atk * SkillRate [1])).ToString ();
 					LugAtk.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 				} else {
 					LugAtk.text += md.atk.ToString ();
 					LugAtk.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
 				}
 				if (SkillRate [2] > 0) {
-					LugDef.text += (md.def + (int)((float)md.def * SkillRate [2])).ToString ();
+					LugDef.text += (md.def + (int)(md.def * SkillRate [2])).ToString ();
 					LugDef.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 				} else {
 					LugDef.text += md.def.ToString ();
 					LugDef.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
 				}
 				if (SkillRate [3] > 0) {
-					LugSpd.text += (md.spd + (int)((float)md.spd * SkillRate [3])).ToString ();
+					LugSpd.text += (md.spd + (int)(md.spd * SkillRate [3])).ToString ();
 					LugSpd.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 				} else {
 					LugSpd.text += md.spd.ToString ();
@@ -735,13 +735,13 @@ public class TraningController : MonoBehaviour
 			
 			// Reloads the member from the save instead of reusing the copy from BtnSelectConf, so
 			// the level is applied to the current stored state.
-			string fileName = ES3.Load<string>("MemberData" + DataSto.Guild_Member_ID[SelectNode].ToString ());
-			StrongestGuildClass.MemberData md = JsonUtility.FromJson<StrongestGuildClass.MemberData>(fileName);
+			string json = ES3.Load<string>("MemberData" + DataSto.Guild_Member_ID[SelectNode].ToString ());
+			StrongestGuildClass.MemberData md = JsonUtility.FromJson<StrongestGuildClass.MemberData>(json);
 
 			RectTransform mRt = GameObject.Find("/Canvas/StatePanel/MoneyPanel").GetComponent<RectTransform> () ;
 			// Floating "-price" label parented under the money panel. Its animation and removal
 			// belong to AddTextCntroller.
-			GameObject obj = Instantiate(PopAddText, this.transform.position, this.transform.rotation) as GameObject;
+			GameObject obj = Instantiate(PopAddText, this.transform.position, this.transform.rotation);
 			obj.transform.SetParent (mRt.transform, false);
 			obj.GetComponent<AddTextCntroller> ().AddPoint = "-" + LevelUpPrice.ToString ("N0");
 
@@ -753,8 +753,8 @@ public class TraningController : MonoBehaviour
 			// gives 9999999.
 			md.exp = GetNextLevelEXP(md.level);
 			
-			fileName = JsonUtility.ToJson(md);
-			ES3.Save<string> ("MemberData" + DataSto.Guild_Member_ID[SelectNode].ToString (), fileName);
+			json = JsonUtility.ToJson(md);
+			ES3.Save<string> ("MemberData" + DataSto.Guild_Member_ID[SelectNode].ToString (), json);
 
 			// ステータス表示
 			Text LugLevel = GameObject.Find("/Canvas/LevelUpPanel/Window/Level").GetComponent<Text>();
@@ -808,28 +808,28 @@ public class TraningController : MonoBehaviour
 				}
 			}
 			if (ratio [0] > 0) {
-				LugHp.text += (md.hp + (int)((float)md.hp * ratio [0])).ToString ();
+				LugHp.text += (md.hp + (int)(md.hp * ratio [0])).ToString ();
 				LugHp.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 			} else {
 				LugHp.text += md.hp.ToString ();
 				LugHp.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
 			}
 			if (ratio [1] > 0) {
-				LugAtk.text += (md.atk + (int)((float)md.atk * ratio [1])).ToString ();
+				LugAtk.text += (md.atk + (int)(md.atk * ratio [1])).ToString ();
 				LugAtk.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 			} else {
 				LugAtk.text += md.atk.ToString ();
 				LugAtk.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
 			}
 			if (ratio [2] > 0) {
-				LugDef.text += (md.def + (int)((float)md.def * ratio [2])).ToString ();
+				LugDef.text += (md.def + (int)(md.def * ratio [2])).ToString ();
 				LugDef.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 			} else {
 				LugDef.text += md.def.ToString ();
 				LugDef.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
 			}
 			if (ratio [3] > 0) {
-				LugSpd.text += (md.spd + (int)((float)md.spd * ratio [3])).ToString ();
+				LugSpd.text += (md.spd + (int)(md.spd * ratio [3])).ToString ();
 				LugSpd.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 			} else {
 				LugSpd.text += md.spd.ToString ();
@@ -837,7 +837,7 @@ public class TraningController : MonoBehaviour
 			}
 
 			// 選択ノードアップデート
-			SelectNodeUpload (SelectNode);
+			SelectNodeUpdate (SelectNode);
 
 			// サウンド再生
 			SoundBGM[0].PlayOneShot(SoundBGM[0].clip) ;
@@ -863,8 +863,8 @@ public class TraningController : MonoBehaviour
 		SelectSkillNo = ind;
 
 		// キャラ情報取得
-		string fileName = ES3.Load<string>("MemberData" + DataSto.Guild_Member_ID[SelectNode].ToString ());
-		StrongestGuildClass.MemberData md = JsonUtility.FromJson<StrongestGuildClass.MemberData>(fileName);
+		string json = ES3.Load<string>("MemberData" + DataSto.Guild_Member_ID[SelectNode].ToString ());
+		StrongestGuildClass.MemberData md = JsonUtility.FromJson<StrongestGuildClass.MemberData>(json);
 		
 		// スキル確認表示
 		SkillConfPanel.SetActive(true) ;
@@ -977,8 +977,8 @@ public class TraningController : MonoBehaviour
 		
 		if (ToFlag) {
 			// キャラ情報読み込み
-			string fileName = ES3.Load<string>("MemberData" + DataSto.Guild_Member_ID[SelectNode].ToString ());
-			StrongestGuildClass.MemberData md = JsonUtility.FromJson<StrongestGuildClass.MemberData>(fileName);
+			string json = ES3.Load<string>("MemberData" + DataSto.Guild_Member_ID[SelectNode].ToString ());
+			StrongestGuildClass.MemberData md = JsonUtility.FromJson<StrongestGuildClass.MemberData>(json);
 			
 			if (SelectMenu == 2) {
 				// 覚醒
@@ -1027,10 +1027,10 @@ public class TraningController : MonoBehaviour
 			
 			if (ToFlag) {
 				// スキル定義へ保存
-				fileName = JsonUtility.ToJson (md);
+				json = JsonUtility.ToJson (md);
 				// Member and item list are saved together so a reroll is never stored without its
 				// scroll being spent.
-				ES3.Save ("MemberData" + DataSto.Guild_Member_ID [SelectNode].ToString (), fileName);
+				ES3.Save ("MemberData" + DataSto.Guild_Member_ID [SelectNode].ToString (), json);
 				ES3.Save ("ItemList", DataSto.ItemList);  
 				
 				// Rewrites only the row for the edited slot. The path is built from SelectSkillNo,
@@ -1084,7 +1084,7 @@ public class TraningController : MonoBehaviour
 				}
 				
 				// 選択ノードアップデート
-				SelectNodeUpload (SelectNode);
+				SelectNodeUpdate (SelectNode);
 				
 				// サウンド再生
 				SoundBGM[0].PlayOneShot(SoundBGM[0].clip) ;
@@ -1105,8 +1105,8 @@ public class TraningController : MonoBehaviour
 	public void BtnRankUpAccept()
 	{
 		// キャラ情報読み込み
-		string fileName = ES3.Load<string>("MemberData" + DataSto.Guild_Member_ID[SelectNode].ToString ());
-		StrongestGuildClass.MemberData md = JsonUtility.FromJson<StrongestGuildClass.MemberData>(fileName);
+		string json = ES3.Load<string>("MemberData" + DataSto.Guild_Member_ID[SelectNode].ToString ());
+		StrongestGuildClass.MemberData md = JsonUtility.FromJson<StrongestGuildClass.MemberData>(json);
 		
 		// Only ranks 1 to 3 can be raised, so rank 4 is the ceiling. The same rule is repeated by
 		// the rate texts.
@@ -1135,8 +1135,8 @@ public class TraningController : MonoBehaviour
 				if (ParData < par) {
 					// ランクアップします
 					md.rank++;
-					fileName = JsonUtility.ToJson (md);
-					ES3.Save ("MemberData" + DataSto.Guild_Member_ID [SelectNode].ToString (), fileName);
+					json = JsonUtility.ToJson (md);
+					ES3.Save ("MemberData" + DataSto.Guild_Member_ID [SelectNode].ToString (), json);
 				}
 				DataSto.ItemList [12]--;
 				
@@ -1192,7 +1192,7 @@ public class TraningController : MonoBehaviour
 				// it.
 				if (ParData < par) {
 					// 選択ノードアップデート
-					SelectNodeUpload (SelectNode);
+					SelectNodeUpdate (SelectNode);
 					
 					if (DataSto.language == "Japanese") {
 						msTitle.text = "成功！";
@@ -1233,11 +1233,11 @@ public class TraningController : MonoBehaviour
 	}
 
 	/// 選択ノードのみ変更
-	private void SelectNodeUpload(int sel)
+	private void SelectNodeUpdate(int sel)
 	{
 		if (ES3.KeyExists ("MemberData" + DataSto.Guild_Member_ID[sel].ToString ())) {
-			string fileName = ES3.Load<string>("MemberData" + DataSto.Guild_Member_ID[sel].ToString ());
-			StrongestGuildClass.MemberData md = JsonUtility.FromJson<StrongestGuildClass.MemberData>(fileName);
+			string json = ES3.Load<string>("MemberData" + DataSto.Guild_Member_ID[sel].ToString ());
+			StrongestGuildClass.MemberData md = JsonUtility.FromJson<StrongestGuildClass.MemberData>(json);
 
 			// 再取得
 			Image rkimg = GameObject.Find ("/Canvas/KunrenList/Scroll View/Viewport/Content/CharaNode" + sel.ToString ("00") + "/Rank").GetComponent<Image> ();
@@ -1248,7 +1248,7 @@ public class TraningController : MonoBehaviour
 			Text charaDef = GameObject.Find ("/Canvas/KunrenList/Scroll View/Viewport/Content/CharaNode" + sel.ToString ("00") + "/Def").GetComponent<Text> ();
 			
 			// 文字列
-			charaLevel.text = "Lv" + md.level.ToString (string.Empty);
+			charaLevel.text = "Lv" + md.level.ToString ();
 			if (md.rank > 0) {
 				rkimg.sprite = Resources.Load<Sprite> ("Icon/rank" + md.rank.ToString ());
 			} else {
@@ -1280,28 +1280,28 @@ public class TraningController : MonoBehaviour
 				}
 			}
 			if (ratio [0] > 0) {
-				charaHp.text += (md.hp + (int)((float)md.hp * ratio [0])).ToString ();
+				charaHp.text += (md.hp + (int)(md.hp * ratio [0])).ToString ();
 				charaHp.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 			} else {
 				charaHp.text += md.hp.ToString ();
 				charaHp.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
 			}
 			if (ratio [1] > 0) {
-				charaAtk.text += (md.atk + (int)((float)md.atk * ratio [1])).ToString ();
+				charaAtk.text += (md.atk + (int)(md.atk * ratio [1])).ToString ();
 				charaAtk.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 			} else {
 				charaAtk.text += md.atk.ToString ();
 				charaAtk.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
 			}
 			if (ratio [2] > 0) {
-				charaDef.text += (md.def + (int)((float)md.def * ratio [2])).ToString ();
+				charaDef.text += (md.def + (int)(md.def * ratio [2])).ToString ();
 				charaDef.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 			} else {
 				charaDef.text += md.def.ToString ();
 				charaDef.color = new Color (1.0f, 1.0f, 1.0f, 1.0f);
 			}
 			if (ratio [3] > 0) {
-				charaSpd.text += (md.spd + (int)((float)md.spd * ratio [3])).ToString ();
+				charaSpd.text += (md.spd + (int)(md.spd * ratio [3])).ToString ();
 				charaSpd.color = new Color (0.0f, 1.0f, 1.0f, 1.0f);
 			} else {
 				charaSpd.text += md.spd.ToString ();
