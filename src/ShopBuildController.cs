@@ -343,7 +343,7 @@ public class ShopBuildController : MonoBehaviour
 					break;
 				case 3:
 					DataSto.TrainingRoom = 1;
-					ES3.Save<int>("TrainingRoom", 1);
+					ES3.Save<int>("TrainingRoom", DataSto.TrainingRoom);
 					// Adds a marker to FirstFormFlg and saves it. Each one-time build adds its own
 					// code: S04 here, S03 for the store, S05 for the statue.
 					DataSto.FirstFormFlg += "S04";
@@ -352,14 +352,14 @@ public class ShopBuildController : MonoBehaviour
 					break;
 				case 4:
 					DataSto.GuildShopLevel = 1;
-					ES3.Save<int>("GuildShopLevel", 1);
+					ES3.Save<int>("GuildShopLevel", DataSto.GuildShopLevel);
 					DataSto.FirstFormFlg += "S03";
 					ES3.Save<string>("FirstFormFlg", DataSto.FirstFormFlg);
 					BuildNode[3].SetActive(false);
 					break;
 				case 5:
 					DataSto.LuckyStatue = 1;
-					ES3.Save<int>("LuckyStatue", 1);
+					ES3.Save<int>("LuckyStatue", DataSto.LuckyStatue);
 					DataSto.FirstFormFlg += "S05";
 					ES3.Save<string>("FirstFormFlg", DataSto.FirstFormFlg);
 					BuildNode[4].SetActive(false);

@@ -22,9 +22,9 @@ public class ShopExchangeController : MonoBehaviour {
 		// components are expected.
 		SoundBGM = this.GetComponents<AudioSource>();
 
-		var titleText = GameObject.Find("/Canvas/ItemList/Scroll View/Viewport").GetComponent<RectTransform>();
-		titleText.anchorMin = new Vector2(0, 0);
-		titleText.anchorMax = new Vector2(1, 1);
+		var viewport = GameObject.Find("/Canvas/ItemList/Scroll View/Viewport").GetComponent<RectTransform>();
+		viewport.anchorMin = new Vector2(0, 0);
+		viewport.anchorMax = new Vector2(1, 1);
 	}
 
     // Start is called before the first frame update
@@ -206,7 +206,7 @@ public class ShopExchangeController : MonoBehaviour {
 
 			panelTitle.text = "- " + DataSto.GetItemName(ind) + " -";
 			// The sprite path uses the item id padded to three digits, for example "Item/013".
-			panelImg.sprite = (Sprite)Resources.Load<Sprite>("Item/" + SelectItem.ToString("000"));
+			panelImg.sprite = Resources.Load<Sprite>("Item/" + SelectItem.ToString("000"));
 			panelText.text = GetTextLanguage("いくつ購入しますか？","How many items\nwould you like to purchase?");
 			panelCnt.text = "1";
 			panelPrice.text = SelectPrice.ToString("N0");
@@ -355,19 +355,19 @@ public class ShopExchangeController : MonoBehaviour {
             ES3.Save("mana", DataSto.mana);
 
             // 文字の表示
-            RectTransform moneytext = GameObject.Find("/Canvas/StatePanel/ManaPanel").GetComponent<RectTransform>();
+            RectTransform manaPanel = GameObject.Find("/Canvas/StatePanel/ManaPanel").GetComponent<RectTransform>();
             // The popup is parented to the mana panel with worldPositionStays false, so it keeps
             // its local layout under that panel. It shows the amount spent with a minus sign.
-            GameObject AddPoint = Instantiate(PopAddText, transform.position, transform.rotation) as GameObject;
+            GameObject AddPoint = Instantiate(PopAddText, transform.position, transform.rotation);
             // アイテム表示親を変更
-            AddPoint.transform.SetParent(moneytext.transform, false);
+            AddPoint.transform.SetParent(manaPanel.transform, false);
             AddPoint.GetComponent<AddTextCntroller>().AddPoint = "-" + (SelectPrice * SelectCnt).ToString("N0");
 
             //　マナの文字更新
-            Text moneyText = GameObject.Find("/Canvas/StatePanel/ManaPanel/ManaText").GetComponent<Text>();
+            Text manaText = GameObject.Find("/Canvas/StatePanel/ManaPanel/ManaText").GetComponent<Text>();
             // The empty format string prints mana without the thousands separators that Start uses
             // with "N0".
-            moneyText.text = DataSto.mana.ToString("");
+            manaText.text = DataSto.mana.ToString("");
 
 		    SoundBGM[1].PlayOneShot(SoundBGM[1].clip);
 			ConfPanel.SetActive(false);

@@ -22,9 +22,9 @@ public class ShopGeneralController : MonoBehaviour {
 
         // The viewport is stretched to fill its parent before Start adjusts the list's lower
         // anchor.
-        RectTransform ItemObj = GameObject.Find ("/Canvas/ItemList/Scroll View/Viewport").GetComponent<RectTransform> ();
-        ItemObj.anchorMin = new Vector2 (0, 0);
-        ItemObj.anchorMax = new Vector2 (1, 1);
+        RectTransform ViewportObj = GameObject.Find ("/Canvas/ItemList/Scroll View/Viewport").GetComponent<RectTransform> ();
+        ViewportObj.anchorMin = new Vector2 (0, 0);
+        ViewportObj.anchorMax = new Vector2 (1, 1);
     }
 
 	void Start () {
@@ -66,16 +66,16 @@ public class ShopGeneralController : MonoBehaviour {
         System.DateTime DateNow = System.DateTime.Now;
         // When no date has been saved yet, the current time stands in for it, so the elapsed time
         // is zero and the stock starts at the saved or default 300 with no restock.
-        string DateNowStr = PlayerPrefs.GetString ("GeneralFoodDate", string.Empty);
-        if (DateNowStr == string.Empty) {
-            DateNowStr = DateNow.ToBinary ().ToString ();
+        string SavedDateStr = PlayerPrefs.GetString ("GeneralFoodDate", string.Empty);
+        if (SavedDateStr == string.Empty) {
+            SavedDateStr = DateNow.ToBinary ().ToString ();
         }
-        System.DateTime DateTest = System.DateTime.FromBinary (System.Convert.ToInt64 (DateNowStr));
+        System.DateTime SavedDate = System.DateTime.FromBinary (System.Convert.ToInt64 (SavedDateStr));
         FoodStock = PlayerPrefs.GetInt ("FoodStock", 300);
         // The cast binds to TotalMinutes before the multiply, so partial minutes are dropped: 2.9
         // minutes elapsed gives 2 * 10 = 20 food, and 90 minutes gives 900. Negative elapsed time,
         // such as a clock set backwards, lowers the stock.
-        FoodStock += (int)(DateNow - DateTest).TotalMinutes * 10;       // １分間で食料１０回復
+        FoodStock += (int)(DateNow - SavedDate).TotalMinutes * 10;       // １分間で食料１０回復
         // The restock is capped at 10000 however long the game was closed. A stock of 9500 with
         // 120 minutes elapsed would reach 10700 and is cut back to 10000.
         if( FoodStock > 10000 ){

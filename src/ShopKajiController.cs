@@ -176,10 +176,10 @@ public class ShopKajiController : MonoBehaviour
 					viewMember.name = "CharaNode" + i.ToString("00");
 					// i is copied so that each listener captures its own index and not the final
 					// value of the loop.
-					int num = i;
+					int memberIndex = i;
 					Button btn = viewMember.GetComponentInChildren<Button>();
-					btn.onClick.AddListener(() => { BtnSelectConf(num); });
-					Image textCharaIcon = viewMember.transform.Find("CharaMask/CharaImage").gameObject.GetComponent<Image>();
+					btn.onClick.AddListener(() => { BtnSelectConf(memberIndex); });
+					Image imgCharaIcon = viewMember.transform.Find("CharaMask/CharaImage").gameObject.GetComponent<Image>();
 					Text textLevel = viewMember.transform.Find("CharaMask/Level").gameObject.GetComponent<Text>();
 					Text textTensei = viewMember.transform.Find("CharaMask/Tensei").gameObject.GetComponent<Text>();
 					Image imgRank = viewMember.transform.Find("Rank").gameObject.GetComponent<Image>();
@@ -193,11 +193,11 @@ public class ShopKajiController : MonoBehaviour
 					Text textWeapon = viewMember.transform.Find("Equip1/Text").gameObject.GetComponent<Text>();
 					Image iconArmor = viewMember.transform.Find("Equip2").gameObject.GetComponent<Image>();
 					Text textArmor = viewMember.transform.Find("Equip2/Text").gameObject.GetComponent<Text>();
-					textCharaIcon.sprite = Resources.Load<Sprite>("Member/chara" + memberData.charaNo.ToString("00"));
-					textLevel.text = "Lv" + memberData.level.ToString(string.Empty);
+					imgCharaIcon.sprite = Resources.Load<Sprite>("Member/chara" + memberData.charaNo.ToString("00"));
+					textLevel.text = "Lv" + memberData.level.ToString();
 					if (memberData.tensei > 0)
 					{
-						textTensei.text = "+" + memberData.tensei.ToString(string.Empty);
+						textTensei.text = "+" + memberData.tensei.ToString();
 					}
 					else
 					{
@@ -744,10 +744,10 @@ public class ShopKajiController : MonoBehaviour
 		{
 
 			//金額
-			RectTransform rectMenum = GameObject.Find("/Canvas/StatePanel/MoneyPanel").GetComponent<RectTransform>();
+			RectTransform rectMoneyPanel = GameObject.Find("/Canvas/StatePanel/MoneyPanel").GetComponent<RectTransform>();
 			// The popup shows the amount just paid, the price of the level before the upgrade.
 			GameObject itemAddPoint = Instantiate(PopAddText, transform.position, transform.rotation);
-			itemAddPoint.transform.SetParent(rectMenum.transform, false);
+			itemAddPoint.transform.SetParent(rectMoneyPanel.transform, false);
 			itemAddPoint.GetComponent<AddTextCntroller>().AddPoint = "-" + GetRequiredPrice(job, 1, level - 1).ToString("N0");
 			Text textMoney = GameObject.Find("/Canvas/StatePanel/MoneyPanel/MoneyText").GetComponent<Text>();
 			textMoney.text = DataSto.money.ToString("N0");
@@ -841,9 +841,9 @@ public class ShopKajiController : MonoBehaviour
 		{
 
 			//金額
-			RectTransform rectMenum = GameObject.Find("/Canvas/StatePanel/MoneyPanel").GetComponent<RectTransform>();
+			RectTransform rectMoneyPanel = GameObject.Find("/Canvas/StatePanel/MoneyPanel").GetComponent<RectTransform>();
 			GameObject itemAddPoint = Instantiate(PopAddText, transform.position, transform.rotation);
-			itemAddPoint.transform.SetParent(rectMenum.transform, false);
+			itemAddPoint.transform.SetParent(rectMoneyPanel.transform, false);
 			itemAddPoint.GetComponent<AddTextCntroller>().AddPoint = "-" + GetRequiredPrice(job, 2, level - 1).ToString("N0");
 			Text textMoney = GameObject.Find("/Canvas/StatePanel/MoneyPanel/MoneyText").GetComponent<Text>();
 			textMoney.text = DataSto.money.ToString("N0");

@@ -31,8 +31,8 @@ public class ShopPawnController : MonoBehaviour
         // スクロールビューの位置・サイズ調整
         RectTransform ContentMask = GameObject.Find("/Canvas/PawnList/Scroll View/Viewport").GetComponent<RectTransform>();
         // The viewport is stretched over the whole scroll view.
-        ContentMask.anchorMin = new Vector2(0f, +0f);
-        ContentMask.anchorMax = new Vector2(1f, +1f);
+        ContentMask.anchorMin = new Vector2(0f, 0f);
+        ContentMask.anchorMax = new Vector2(1f, 1f);
     }
 
     void Start()
@@ -256,7 +256,7 @@ public class ShopPawnController : MonoBehaviour
 
         RectTransform ContentTransform = GameObject.Find("/Canvas/PawnList/Scroll View/Viewport/Content").GetComponent<RectTransform>();
         for (int idx = 0; idx < SortList.Count; idx++) {
-            RectTransform NewPawnNode = Instantiate(PawnNode) as RectTransform;
+            RectTransform NewPawnNode = Instantiate(PawnNode);
             // Passing false keeps the prefab's local layout instead of its world position.
             NewPawnNode.SetParent(ContentTransform, false);
             NewPawnNode.name = "PawnNode" + SortList[idx].ItemNo.ToString("000");
@@ -356,7 +356,7 @@ public class ShopPawnController : MonoBehaviour
         }
 
         // The count is appended to the label text that was set just above.
-        itemCount.text += itemCnt.ToString(string.Empty);
+        itemCount.text += itemCnt.ToString();
         price.text = itemPrice.ToString("N0");
     }
 

@@ -148,10 +148,10 @@ public class ShopRebornController : MonoBehaviour
                     Image Equip2 = item.transform.Find("Equip2").gameObject.GetComponent<Image>();
                     Text Equip2L = item.transform.Find("Equip2/Text").gameObject.GetComponent<Text>();
                     CharaImage.sprite = Resources.Load<Sprite>("Member/chara"+wkchara.charaNo.ToString("00"));
-                    Level.text = "Lv"+wkchara.level.ToString(string.Empty);
+                    Level.text = "Lv"+wkchara.level.ToString();
                     if(wkchara.tensei > 0)
                     {
-                        Tensei.text = "+"+wkchara.tensei.ToString(string.Empty);
+                        Tensei.text = "+"+wkchara.tensei.ToString();
                     }else{
                         Tensei.text = string.Empty;
                     }
@@ -256,7 +256,7 @@ public class ShopRebornController : MonoBehaviour
     {
         ConfPanel.SetActive(true);
         Text textTitle = GameObject.Find("/Canvas/ConfPanel/Window/MsgTitle").GetComponent<Text>();
-        Text textText = GameObject.Find("/Canvas/ConfPanel/Window/InfoText").GetComponent<Text>();
+        Text textInfo = GameObject.Find("/Canvas/ConfPanel/Window/InfoText").GetComponent<Text>();
         Text textPrice = GameObject.Find("/Canvas/ConfPanel/Window/Price").GetComponent<Text>();
         Text textButtonYes = GameObject.Find("/Canvas/ConfPanel/Window/BtnYES/Text").GetComponent<Text>();
         Text textButtonNo = GameObject.Find("/Canvas/ConfPanel/Window/BtnNo/Text").GetComponent<Text>();
@@ -287,13 +287,13 @@ public class ShopRebornController : MonoBehaviour
             if(DataSto.language == "Japanese")
             {
                 textTitle.text = "- 転生 -";
-                textText.text = "全ステータスが"+wkpercent.ToString()+"％になり、\nレベルが１になります。";
+                textInfo.text = "全ステータスが"+wkpercent.ToString()+"％になり、\nレベルが１になります。";
                 textButtonYes.text = "転生する";
                 textButtonYes.fontSize = 28;
                 textButtonNo.text = "しない";
             }else{
                 textTitle.text = "- Reincarnation -";
-                textText.text = "All status will be "+wkpercent.ToString()+"% \nand the level will be 1.";
+                textInfo.text = "All status will be "+wkpercent.ToString()+"% \nand the level will be 1.";
                 textButtonYes.text = "To reincarnation";
                 textButtonYes.fontSize = 22;
                 textButtonNo.text = "Close";
