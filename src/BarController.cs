@@ -422,9 +422,9 @@ public class BarController : MonoBehaviour
                 ES3.Save<int>("mana", DataSto.mana);
                 Text ManaText = GameObject.Find("/Canvas/StatePanel/ManaPanel/ManaText").GetComponent<Text>();
                 ManaText.text = DataSto.mana.ToString();
-                RectTransform MoneyRect = GameObject.Find("/Canvas/StatePanel/ManaPanel").GetComponent<RectTransform>();
-                GameObject popup = Instantiate(PopAddText, this.transform.position, this.transform.rotation) as GameObject;
-                popup.transform.SetParent(MoneyRect.transform, false);
+                RectTransform ManaRect = GameObject.Find("/Canvas/StatePanel/ManaPanel").GetComponent<RectTransform>();
+                GameObject popup = Instantiate(PopAddText, this.transform.position, this.transform.rotation);
+                popup.transform.SetParent(ManaRect.transform, false);
                 AddTextCntroller textcon = popup.GetComponent<AddTextCntroller>();
                 textcon.AddPoint = "-" + CostMana.ToString();        
             }
@@ -455,8 +455,8 @@ public class BarController : MonoBehaviour
         Image imArmor = GameObject.Find("/Canvas/ConfPanel/Window/Equip2").GetComponent<Image>();
         Text Hp = GameObject.Find("/Canvas/ConfPanel/Window/Hp").GetComponent<Text>();
         Text Atk = GameObject.Find("/Canvas/ConfPanel/Window/Atk").GetComponent<Text>();
-        Text Def = GameObject.Find("/Canvas/ConfPanel/Window/Spd").GetComponent<Text>();
-        Text Spd = GameObject.Find("/Canvas/ConfPanel/Window/Def").GetComponent<Text>();
+        Text Spd = GameObject.Find("/Canvas/ConfPanel/Window/Spd").GetComponent<Text>();
+        Text Def = GameObject.Find("/Canvas/ConfPanel/Window/Def").GetComponent<Text>();
         Text JobSkill = GameObject.Find("/Canvas/ConfPanel/Window/JobSkill").GetComponent<Text>();
         Text JobSkillText = GameObject.Find("/Canvas/ConfPanel/Window/JobSkillText").GetComponent<Text>();
         Text Skill1 = GameObject.Find("/Canvas/ConfPanel/Window/Skill1").GetComponent<Text>();
@@ -539,8 +539,8 @@ public class BarController : MonoBehaviour
             Job.text = "職業：" + DataSto.GetJobName(chara.job);
             Hp.text = "HP：";
             Atk.text = "攻撃力：";
-            Spd.text = "守備力：";
-            Def.text = "速度：";
+            Def.text = "守備力：";
+            Spd.text = "速度：";
             JobSkill.text = "必殺技：" + DataSto.GetJobSkillName(chara.job);
             JobSkillText.text = DataSto.GetJobSkillText(chara.job); ;
             Skill1.text = "スキル１：" + DataSto.GetSkillName(chara.skill1, chara.sLv1);
@@ -559,8 +559,8 @@ public class BarController : MonoBehaviour
             Job.text = "Job : " + DataSto.GetJobName(chara.job);
             Hp.text = "HP : ";
             Atk.text = "ATK : ";
-            Spd.text = "DEF : ";
-            Def.text = "SPD : ";
+            Def.text = "DEF : ";
+            Spd.text = "SPD : ";
             JobSkill.text = "Special move : " + DataSto.GetJobSkillName(chara.job);
             JobSkillText.text = DataSto.GetJobSkillText(chara.job); ;
             Skill1.text = "Skill[1] : " + DataSto.GetSkillName(chara.skill1, chara.sLv1);
@@ -590,8 +590,8 @@ public class BarController : MonoBehaviour
         // (int)7.5 = 37 in cyan. Unboosted stats are shown in white.
         if (skillPlus[0] > 0) { Hp.text += (chara.hp + (int)(chara.hp * skillPlus[0])).ToString(); Hp.color = new Color(0f, 1f, 1f, 1f); } else { Hp.text += chara.hp.ToString(); Hp.color = new Color(1f, 1f, 1f, 1f); }
         if (skillPlus[1] > 0) { Atk.text += (chara.atk + (int)(chara.atk * skillPlus[1])).ToString(); Atk.color = new Color(0f, 1f, 1f, 1f); } else { Atk.text += chara.atk.ToString(); Atk.color = new Color(1f, 1f, 1f, 1f); }
-        if (skillPlus[2] > 0) { Spd.text += (chara.def + (int)(chara.def * skillPlus[2])).ToString(); Spd.color = new Color(0f, 1f, 1f, 1f); } else { Spd.text += chara.def.ToString(); Spd.color = new Color(1f, 1f, 1f, 1f); }
-        if (skillPlus[3] > 0) { Def.text += (chara.spd + (int)(chara.spd * skillPlus[3])).ToString(); Def.color = new Color(0f, 1f, 1f, 1f); } else { Def.text += chara.spd.ToString(); Def.color = new Color(1f, 1f, 1f, 1f); }
+        if (skillPlus[2] > 0) { Def.text += (chara.def + (int)(chara.def * skillPlus[2])).ToString(); Def.color = new Color(0f, 1f, 1f, 1f); } else { Def.text += chara.def.ToString(); Def.color = new Color(1f, 1f, 1f, 1f); }
+        if (skillPlus[3] > 0) { Spd.text += (chara.spd + (int)(chara.spd * skillPlus[3])).ToString(); Spd.color = new Color(0f, 1f, 1f, 1f); } else { Spd.text += chara.spd.ToString(); Spd.color = new Color(1f, 1f, 1f, 1f); }
 
         //--料金
         Price.text = chara.price.ToString();
@@ -674,7 +674,7 @@ public class BarController : MonoBehaviour
                 DataSto.money -= chara.price;
                 ES3.Save<int>("money", DataSto.money);
                 RectTransform MoneyRect = GameObject.Find("/Canvas/StatePanel/MoneyPanel").GetComponent<RectTransform>();
-                GameObject popup = Instantiate(PopAddText, this.transform.position, this.transform.rotation) as GameObject;
+                GameObject popup = Instantiate(PopAddText, this.transform.position, this.transform.rotation);
                 popup.transform.SetParent(MoneyRect.transform, false);
                 AddTextCntroller textcon = popup.GetComponent<AddTextCntroller>();
                 // The popup shows the price with thousands separators to match the money display.
@@ -918,17 +918,17 @@ public class BarController : MonoBehaviour
         // skill1 and rolls skill2 85% of the time, and rank 4 rolls all three. For rank 1,
         // GetSkill adds its own 50% chance of no skill, so skill1 is set only about 42.5% of the
         // time (0.85 × 0.5).
-        bool nthing = true;
-        if (rank == 1) { rand = Random.Range(0, 100); if (rand < 15) { nthing = false; } }
+        bool rollSkill = true;
+        if (rank == 1) { rand = Random.Range(0, 100); if (rand < 15) { rollSkill = false; } }
         // Skills already chosen are passed in so GetSkill can reroll duplicates. Unrolled slots
         // are still 0, which never matches a real result.
-        if (nthing) { skill1 = GetSkill(rank, skill1, skill2, skill3); }
-        nthing = true;
-        if (rank == 2) { rand = Random.Range(0, 100); if (rand < 15) { nthing = false; } }
-        if (nthing && rank > 1) { skill2 = GetSkill(rank, skill1, skill2, skill3); }
-        nthing = true;
-        if (rank == 3) { rand = Random.Range(0, 100); if (rand < 15) { nthing = false; } }
-        if (nthing && rank > 2) { skill3 = GetSkill(rank, skill1, skill2, skill3); }        
+        if (rollSkill) { skill1 = GetSkill(rank, skill1, skill2, skill3); }
+        rollSkill = true;
+        if (rank == 2) { rand = Random.Range(0, 100); if (rand < 15) { rollSkill = false; } }
+        if (rollSkill && rank > 1) { skill2 = GetSkill(rank, skill1, skill2, skill3); }
+        rollSkill = true;
+        if (rank == 3) { rand = Random.Range(0, 100); if (rand < 15) { rollSkill = false; } }
+        if (rollSkill && rank > 2) { skill3 = GetSkill(rank, skill1, skill2, skill3); }        
         //---ここまでセット-------------------------------
         newSet.rank = rank;
         newSet.skill1 = skill1;
@@ -1544,19 +1544,18 @@ public class BarController : MonoBehaviour
         // rank 4 only) 41..45 that differs from sk1, sk2 and sk3.
         int result = 0;
         int rand = 0;
-        bool nonSkill = true;
-        // Rank 1 recruits get no skill half the time. Note that nonSkill being true means a skill
-        // is rolled.
+        bool rollSkill = true;
+        // Rank 1 recruits get no skill half the time.
         if (rank == 1)
         {
             rand = Random.Range(0, 100);
             if (rand < 50)
             {
-                nonSkill = false;
+                rollSkill = false;
             }
         }
 
-        if (nonSkill)
+        if (rollSkill)
         {
             // The loop rerolls until it finds an id that is non-zero and not a duplicate. It
             // always ends because every pool holds more ids than the three that can already be
