@@ -255,7 +255,7 @@ public class ForestController : MonoBehaviour {
 			if (FoodTime <= 0) {
 				int FoodNo = GetFoodCase ();
 		
-				GameObject FoodIns = (GameObject)Instantiate (PopFood, this.transform.position, this.transform.rotation);
+				GameObject FoodIns = Instantiate (PopFood, this.transform.position, this.transform.rotation);
 				FoodIns.transform.SetParent (PopFoodRect.transform, false);
 				FoodIns.GetComponent<PopFoodController> ().FoodNo = FoodNo;
 
@@ -406,7 +406,7 @@ public class ForestController : MonoBehaviour {
 
 			ES3.Save<int>("food", DataSto.food);
 
-			GameObject FoodPopIns = (GameObject)Instantiate (PopAddText, this.transform.position, this.transform.rotation);
+			GameObject FoodPopIns = Instantiate (PopAddText, this.transform.position, this.transform.rotation);
 			FoodPopIns.transform.SetParent(StateFoodRect.transform, false);
 
 			FoodPopIns.GetComponent<AddTextCntroller> ().AddPoint = PantryFood.ToString ();
@@ -719,10 +719,10 @@ public class ForestController : MonoBehaviour {
 	public void BtnLevelUpAccept () {
 		if (levelUpCase > 0) {
 			int price = 0;
-			Text BtnText1 = GameObject.Find ("/Canvas/LevelUpPanel/Window/BtnLevel1/itemText1").GetComponent<Text> ();
-			Text BtnText2 = GameObject.Find ("/Canvas/LevelUpPanel/Window/BtnLevel1/itemText2").GetComponent<Text> ();
-			Text BtnText3 = GameObject.Find ("/Canvas/LevelUpPanel/Window/BtnLevel2/itemText1").GetComponent<Text> ();
-			Text BtnText4 = GameObject.Find ("/Canvas/LevelUpPanel/Window/BtnLevel2/itemText2").GetComponent<Text> ();
+			Text itemText1_1 = GameObject.Find ("/Canvas/LevelUpPanel/Window/BtnLevel1/itemText1").GetComponent<Text> ();
+			Text itemText1_2 = GameObject.Find ("/Canvas/LevelUpPanel/Window/BtnLevel1/itemText2").GetComponent<Text> ();
+			Text itemText2_1 = GameObject.Find ("/Canvas/LevelUpPanel/Window/BtnLevel2/itemText1").GetComponent<Text> ();
+			Text itemText2_2 = GameObject.Find ("/Canvas/LevelUpPanel/Window/BtnLevel2/itemText2").GetComponent<Text> ();
 		
 			switch (levelUpCase) {
 			case 1:
@@ -741,27 +741,27 @@ public class ForestController : MonoBehaviour {
 				Text BtnLevel1 = GameObject.Find ("/Canvas/LevelUpPanel/Window/BtnLevel1/Text").GetComponent<Text> ();
 
 				if( GetLevelPrice(1, FoodLevel1) > DataSto.money ) {
-					BtnText1.color = new Color (1f, 0f, 0f, 1f);
+					itemText1_1.color = new Color (1f, 0f, 0f, 1f);
 				} else {
-					BtnText1.color = new Color (1f, 1f, 1f, 1f);
+					itemText1_1.color = new Color (1f, 1f, 1f, 1f);
 				}
 
 				if( GetLevelBreath(1, FoodLevel1) > DataSto.ItemList[13] ) {
-					BtnText2.color = new Color (1f, 0f, 0f, 1f);
+					itemText1_2.color = new Color (1f, 0f, 0f, 1f);
 				} else {
-					BtnText2.color = new Color (1f, 1f, 1f, 1f);
+					itemText1_2.color = new Color (1f, 1f, 1f, 1f);
 				}
 
 				if( GetLevelPrice(2, FoodLevel2) > DataSto.money ) {
-					BtnText3.color = new Color (1f, 0f, 0f, 1f);
+					itemText2_1.color = new Color (1f, 0f, 0f, 1f);
 				} else {
-					BtnText3.color = new Color (1f, 1f, 1f, 1f);
+					itemText2_1.color = new Color (1f, 1f, 1f, 1f);
 				}
 
 				if( GetLevelBreath(2, FoodLevel2) > DataSto.ItemList[13] ) {
-					BtnText4.color = new Color (1f, 0f, 0f, 1f);
+					itemText2_2.color = new Color (1f, 0f, 0f, 1f);
 				} else {
-					BtnText4.color = new Color (1f, 1f, 1f, 1f);
+					itemText2_2.color = new Color (1f, 1f, 1f, 1f);
 				}
 
 				if (DataSto.language == "Japanese") {
@@ -779,11 +779,11 @@ public class ForestController : MonoBehaviour {
 				}
 
 				if (FoodLevel1 < 10) {
-					BtnText1.text = GetLevelPrice (1, FoodLevel1).ToString ("N0");
-					BtnText2.text = GetLevelBreath (1, FoodLevel1).ToString ("N0");
+					itemText1_1.text = GetLevelPrice (1, FoodLevel1).ToString ("N0");
+					itemText1_2.text = GetLevelBreath (1, FoodLevel1).ToString ("N0");
 				} else {
-					BtnText1.text =	"----------";
-					BtnText2.text = "-----";
+					itemText1_1.text =	"----------";
+					itemText1_2.text = "-----";
 				}
 				break;
 
@@ -831,27 +831,27 @@ public class ForestController : MonoBehaviour {
 				Text BtnLevel2 = GameObject.Find ("/Canvas/LevelUpPanel/Window/BtnLevel2/Text").GetComponent<Text> ();
 
 				if( GetLevelPrice(1, FoodLevel1) > DataSto.money ) {
-					BtnText1.color = new Color (1f, 0f, 0f, 1f);
+					itemText1_1.color = new Color (1f, 0f, 0f, 1f);
 				} else {
-					BtnText1.color = new Color (1f, 1f, 1f, 1f);
+					itemText1_1.color = new Color (1f, 1f, 1f, 1f);
 				}
 
 				if( GetLevelBreath(1, FoodLevel1) > DataSto.ItemList[13] ) {
-					BtnText2.color = new Color (1f, 0f, 0f, 1f);
+					itemText1_2.color = new Color (1f, 0f, 0f, 1f);
 				} else {
-					BtnText2.color = new Color (1f, 1f, 1f, 1f);
+					itemText1_2.color = new Color (1f, 1f, 1f, 1f);
 				}
 
 				if( GetLevelPrice(2, FoodLevel2) > DataSto.money ) {
-					BtnText3.color = new Color (1f, 0f, 0f, 1f);
+					itemText2_1.color = new Color (1f, 0f, 0f, 1f);
 				} else {
-					BtnText3.color = new Color (1f, 1f, 1f, 1f);
+					itemText2_1.color = new Color (1f, 1f, 1f, 1f);
 				}
 
 				if( GetLevelBreath(2, FoodLevel2) > DataSto.ItemList[13] ) {
-					BtnText4.color = new Color (1f, 0f, 0f, 1f);
+					itemText2_2.color = new Color (1f, 0f, 0f, 1f);
 				} else {
-					BtnText4.color = new Color (1f, 1f, 1f, 1f);
+					itemText2_2.color = new Color (1f, 1f, 1f, 1f);
 				}
 
 				if (DataSto.language == "Japanese") {
@@ -869,11 +869,11 @@ public class ForestController : MonoBehaviour {
 				}
 
 				if (FoodLevel2 < 10) {
-					BtnText3.text = GetLevelPrice(2, FoodLevel2).ToString("N0");
-					BtnText4.text = GetLevelBreath(2, FoodLevel2).ToString("N0");
+					itemText2_1.text = GetLevelPrice(2, FoodLevel2).ToString("N0");
+					itemText2_2.text = GetLevelBreath(2, FoodLevel2).ToString("N0");
 				} else {
-					BtnText3.text = "----------";
-					BtnText4.text = "-----";
+					itemText2_1.text = "----------";
+					itemText2_2.text = "-----";
 				}
 				break;
 
@@ -883,14 +883,14 @@ public class ForestController : MonoBehaviour {
 
 			SoundBGM[3].PlayOneShot (SoundBGM[3].clip);
 			RectTransform MoneyRect = GameObject.Find ("/Canvas/StatePanel/MoneyPanel").GetComponent<RectTransform> ();
-			GameObject MoneyPopIns = (GameObject)Instantiate (PopAddText, this.transform.position, this.transform.rotation);
+			GameObject MoneyPopIns = Instantiate (PopAddText, this.transform.position, this.transform.rotation);
 			MoneyPopIns.transform.SetParent(MoneyRect.transform, false);
 			MoneyPopIns.GetComponent<AddTextCntroller> ().AddPoint = (price * -1).ToString("N0");
 
 			Text text1 = GameObject.Find("/Canvas/StatePanel/MoneyPanel/MoneyText").GetComponent<Text> ();
-			Text text4 = GameObject.Find("/Canvas/BreathPanel/Text").GetComponent<Text> ();
+			Text BreathText = GameObject.Find("/Canvas/BreathPanel/Text").GetComponent<Text> ();
 			text1.text = DataSto.money.ToString("N0"); 
-			text4.text = DataSto.ItemList[13].ToString();
+			BreathText.text = DataSto.ItemList[13].ToString();
 
 			LevelUpConfPanel.SetActive (false);
 		}
@@ -910,13 +910,13 @@ public class ForestController : MonoBehaviour {
 			ES3.Save<List<int>>("ItemList", DataSto.ItemList);
 
 			RectTransform BreathRect = GameObject.Find ("/Canvas/BreathPanel/Text").GetComponent<RectTransform> ();
-			GameObject BreathIns = (GameObject)Instantiate (PopAddText, this.transform.position, this.transform.rotation);
+			GameObject BreathIns = Instantiate (PopAddText, this.transform.position, this.transform.rotation);
 			BreathIns.transform.SetParent (BreathRect.transform, false);
 			BreathIns.GetComponent<AddTextCntroller> ().AddPoint = "1";
 
 			//表示更新
-			Text text4 = GameObject.Find ("/Canvas/BreathPanel/Text").GetComponent<Text> ();
-			text4.text = DataSto.ItemList [13].ToString ();
+			Text BreathText = GameObject.Find ("/Canvas/BreathPanel/Text").GetComponent<Text> ();
+			BreathText.text = DataSto.ItemList [13].ToString ();
 
 			// Counted as picked up too, so a breath taken is not banked again as 100 food.
 			PopFoodCnt2 += GetFood (FoodNo);
@@ -927,7 +927,7 @@ public class ForestController : MonoBehaviour {
 			}
 			ES3.Save<int>("food", DataSto.food);
 
-			GameObject FoodPopIns = (GameObject)Instantiate (PopAddText, this.transform.position, this.transform.rotation);
+			GameObject FoodPopIns = Instantiate (PopAddText, this.transform.position, this.transform.rotation);
 			FoodPopIns.transform.SetParent (StateFoodRect.transform, false);
 			FoodPopIns.GetComponent<AddTextCntroller> ().AddPoint = GetFood (FoodNo).ToString ();
 
