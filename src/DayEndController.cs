@@ -183,17 +183,17 @@ public class DayEndController : MonoBehaviour
 		{
 			if(skill[i] >= 1 && skill[i] <= 4)
 			{
-				bonus[skill[i] - 1] = (float)sLv[i] / 100f;
+				bonus[skill[i] - 1] = sLv[i] / 100f;
 			}
 		}
 		Unit u = new Unit();
 		u.md = md;
 		u.index = index;
-		u.maxHp = md.hp + (int)((float)md.hp * bonus[0]);
+		u.maxHp = md.hp + (int)(md.hp * bonus[0]);
 		u.hp = u.maxHp;
-		u.atk = md.atk + (int)((float)md.atk * (bonus[1] + 0.1f * (md.weapon - 1)));
-		u.def = md.def + (int)((float)md.def * (bonus[2] + 0.1f * (md.armor - 1)));
-		u.spd = md.spd + (int)((float)md.spd * bonus[3]);
+		u.atk = md.atk + (int)(md.atk * (bonus[1] + 0.1f * (md.weapon - 1)));
+		u.def = md.def + (int)(md.def * (bonus[2] + 0.1f * (md.armor - 1)));
+		u.spd = md.spd + (int)(md.spd * bonus[3]);
 		return u;
 	}
 
@@ -417,18 +417,18 @@ public class DayEndController : MonoBehaviour
 		{
 			return;
 		}
-		int b = DataSto.QuestBoss;
-		DataSto.QuestBossMax = b;
-		DataSto.QuestListMax = Mathf.Min(b + 1, 23);
+		int bossNo = DataSto.QuestBoss;
+		DataSto.QuestBossMax = bossNo;
+		DataSto.QuestListMax = Mathf.Min(bossNo + 1, 23);
 		DataSto.QuestBoss = 0;
-		DataSto.FirstFormFlg += "Q" + b.ToString("00");
-		if(b == 3)
+		DataSto.FirstFormFlg += "Q" + bossNo.ToString("00");
+		if(bossNo == 3)
 		{
 			DataSto.FirstFormFlg += "S02";
 		}
-		if(b == 1 || b == 2 || b == 3 || b == 6 || b == 12 || b == 18 || b == 23)
+		if(bossNo == 1 || bossNo == 2 || bossNo == 3 || bossNo == 6 || bossNo == 12 || bossNo == 18 || bossNo == 23)
 		{
-			DataSto.eventName = "Quest" + b.ToString("00");
+			DataSto.eventName = "Quest" + bossNo.ToString("00");
 			ES3.Save<string>("eventName", DataSto.eventName);
 		}
 		DataSto.Total_Monster++;

@@ -109,7 +109,7 @@ public class MemberController : MonoBehaviour
 				string _json = ES3.Load<string>("MemberData"+DataSto.Guild_Member_ID[i].ToString());
 				_MemberData = JsonUtility.FromJson<StrongestGuildClass.MemberData>(_json);
 				
-				RectTransform rt = GameObject.Instantiate(CharaNode) as RectTransform;
+				RectTransform rt = GameObject.Instantiate(CharaNode);
 				rt.SetParent(Content, false);
 				// The node name carries the list index as two digits, such as CharaNode03.
 				// BtnInputName finds the node by this exact path, so the format must match its.
@@ -183,13 +183,13 @@ public class MemberController : MonoBehaviour
 					for(int j = 0; j < 4; ++j)
 					{
 						if(_MemberData.skill1 == (j + 1))
-							_fBonus[j] = (float)_MemberData.sLv1 / 100f;
+							_fBonus[j] = _MemberData.sLv1 / 100f;
 						
 						if(_MemberData.skill2 == (j + 1))
-							_fBonus[j] = (float)_MemberData.sLv2 / 100f;
+							_fBonus[j] = _MemberData.sLv2 / 100f;
 						
 						if(_MemberData.skill3 == (j + 1))
-							_fBonus[j] = (float)_MemberData.sLv3 / 100f;
+							_fBonus[j] = _MemberData.sLv3 / 100f;
 					}
 					
 					if(_fBonus[0] > 0f)
@@ -197,7 +197,7 @@ public class MemberController : MonoBehaviour
 						// The bonus is truncated toward zero by the int cast. For example, hp 200
 						// with sLv 15 gives 200 + (int)(200 * 0.15) = 230, while hp 10 with sLv 5
 						// gives 10 + (int)0.5 = 10 but is still drawn in cyan.
-						_HP.text += (_MemberData.hp + (int)((float)_MemberData.hp * _fBonus[0])).ToString();
+						_HP.text += (_MemberData.hp + (int)(_MemberData.hp * _fBonus[0])).ToString();
 						_HP.color = new Color(0f, 1f, 1f, 1f);
 					}
 					else
@@ -205,7 +205,7 @@ public class MemberController : MonoBehaviour
 					
 					if(_fBonus[1] > 0f)
 					{
-						_ATK.text += (_MemberData.atk + (int)((float)_MemberData.atk * _fBonus[1])).ToString();
+						_ATK.text += (_MemberData.atk + (int)(_MemberData.atk * _fBonus[1])).ToString();
 						_ATK.color = new Color(0f, 1f, 1f, 1f);
 					}
 					else
@@ -213,7 +213,7 @@ public class MemberController : MonoBehaviour
 					
 					if(_fBonus[2] > 0f)
 					{
-						_DEF.text += (_MemberData.def + (int)((float)_MemberData.def * _fBonus[2])).ToString();
+						_DEF.text += (_MemberData.def + (int)(_MemberData.def * _fBonus[2])).ToString();
 						_DEF.color = new Color(0f, 1f, 1f, 1f);
 					}
 					else
@@ -221,7 +221,7 @@ public class MemberController : MonoBehaviour
 					
 					if(_fBonus[3] > 0f)
 					{
-						_SPD.text += (_MemberData.spd + (int)((float)_MemberData.spd * _fBonus[3])).ToString();
+						_SPD.text += (_MemberData.spd + (int)(_MemberData.spd * _fBonus[3])).ToString();
 						_SPD.color = new Color(0f, 1f, 1f, 1f);
 					}
 					else
@@ -432,13 +432,13 @@ public class MemberController : MonoBehaviour
 		for(int i = 0; i < 4; ++i)
 		{
 			if(_MemberData.skill1 == (i + 1))
-				_fBonus[i] = (float)_MemberData.sLv1 / 100f;
+				_fBonus[i] = _MemberData.sLv1 / 100f;
 			
 			if(_MemberData.skill2 == (i + 1))
-				_fBonus[i] = (float)_MemberData.sLv2 / 100f;
+				_fBonus[i] = _MemberData.sLv2 / 100f;
 			
 			if(_MemberData.skill3 == (i + 1))
-				_fBonus[i] = (float)_MemberData.sLv3 / 100f;
+				_fBonus[i] = _MemberData.sLv3 / 100f;
 		}
 		
 		// The confirm panel is reused between selections, so each stat sets its colour in both
@@ -446,7 +446,7 @@ public class MemberController : MonoBehaviour
 		// one. The list nodes are created fresh, so they only set cyan.
 		if(_fBonus[0] > 0f)
 		{
-			_hp.text += (_MemberData.hp + (int)((float)_MemberData.hp * _fBonus[0])).ToString();
+			_hp.text += (_MemberData.hp + (int)(_MemberData.hp * _fBonus[0])).ToString();
 			_hp.color = new Color(0f, 1f, 1f, 1f);
 		}
 		else
@@ -457,7 +457,7 @@ public class MemberController : MonoBehaviour
 		
 		if(_fBonus[1] > 0f)
 		{
-			_atk.text += (_MemberData.atk + (int)((float)_MemberData.atk * _fBonus[1])).ToString();
+			_atk.text += (_MemberData.atk + (int)(_MemberData.atk * _fBonus[1])).ToString();
 			_atk.color = new Color(0f, 1f, 1f, 1f);
 		}
 		else
@@ -468,7 +468,7 @@ public class MemberController : MonoBehaviour
 		
 		if( _fBonus[2] > 0f)
 		{
-			_def.text += (_MemberData.def + (int)((float)_MemberData.def * _fBonus[2])).ToString();
+			_def.text += (_MemberData.def + (int)(_MemberData.def * _fBonus[2])).ToString();
 			_def.color = new Color(0f, 1f, 1f, 1f);
 		}
 		else
@@ -479,7 +479,7 @@ public class MemberController : MonoBehaviour
 		
 		if( _fBonus[3] > 0f)
 		{
-			_spd.text += (_MemberData.spd + (int)((float)_MemberData.spd * _fBonus[3])).ToString();
+			_spd.text += (_MemberData.spd + (int)(_MemberData.spd * _fBonus[3])).ToString();
 			_spd.color = new Color(0f, 1f, 1f, 1f);
 		}
 		else

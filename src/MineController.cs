@@ -141,7 +141,7 @@ public class MineController : MonoBehaviour {
 					DataSto.ItemList[MineNo] = 99999;
 				}
 			}
-			GameObject MineIns = (GameObject)Instantiate (PopMine, this.transform.position, this.transform.rotation);
+			GameObject MineIns = Instantiate (PopMine, this.transform.position, this.transform.rotation);
 			MineIns.transform.SetParent (PlaceList[i].transform, false);
 			MineIns.GetComponent<PopMineController> ().MineNo = MineNo;
 			MineSeed[i] = 0;

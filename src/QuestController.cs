@@ -207,18 +207,18 @@ public class QuestController : MonoBehaviour
 		// two digits, which BtnQuestClose depends on when it finds the Join texts by name.
 		for(int i = DataSto.QuestListMax; i >= 1; i--)
 		{
-			RectTransform wNode = Instantiate(QuestNode) as RectTransform;
+			RectTransform wNode = Instantiate(QuestNode);
 			wNode.SetParent(Content, false);
 			wNode.name = "QuestNode" + i.ToString("00");
 
 			// Local copy so each button's listener keeps its own quest number rather than the
 			// final loop value.
-			int num = i;
+			int questNo = i;
 			Button	wSelBtn = wNode.GetComponentInChildren<Button>();
-			wSelBtn.onClick.AddListener( () => BtnSelectQuest(num) );
+			wSelBtn.onClick.AddListener( () => BtnSelectQuest(questNo) );
 
 			Button	wInfoBtn = wNode.transform.Find("BtnInfo").gameObject.GetComponent<Button>();
-			wInfoBtn.onClick.AddListener( () => BtnQuestInfo(num));
+			wInfoBtn.onClick.AddListener( () => BtnQuestInfo(questNo));
 
 			Image	wImage = wNode.transform.Find("BtnInfo").gameObject.GetComponent<Image>();
 			Text	wName = wNode.transform.Find("Name").gameObject.GetComponent <Text>();
@@ -457,7 +457,7 @@ public class QuestController : MonoBehaviour
 		int wInd = 0;
 		for(int i = 0; i < wCnt; i++)
 		{
-			RectTransform wNode = Instantiate(SelectNode) as RectTransform;
+			RectTransform wNode = Instantiate(SelectNode);
 			wNode.SetParent(ConfContent, false);
 			wNode.name = "SelectNode" + i.ToString("00");
 
